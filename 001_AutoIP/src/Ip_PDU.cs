@@ -129,12 +129,10 @@ namespace AutoIP
         {
             get
             {
-                // In the short form Flag returns 0x00 without reading the buffer, so Payload is 13
-                // bytes: the 12 stored bytes plus a zero.
-                var result = IP.Concat(Netmask).Concat(Gateway).Concat(new byte[] { Flag });
+                var result = IP.Concat(Netmask).Concat(Gateway);
                 if (!setIP)
                 {
-                    result = result.Concat(Ls_no);
+                    result = result.Concat(new byte[] { Flag }).Concat(Ls_no);
                 }
                 return result.ToArray();
             }

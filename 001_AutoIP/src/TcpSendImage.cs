@@ -14,11 +14,9 @@ namespace AutoIP
             // connection, then stops listening.
             TcpListener listener = new TcpListener(address, port);
             listener.Start();
-            // File.OpenWrite does not truncate, so if an existing file is longer, its trailing
-            // bytes remain.
             using (var client = listener.AcceptTcpClient())
             using (var stream = client.GetStream())
-            using (var output = File.OpenWrite(imagePath))
+            using (var output = File.Create(imagePath))
                 stream.CopyTo(output);
 
             listener.Stop();

@@ -55,7 +55,7 @@ namespace AutoIP
         private static bool IsValid(object eventSource)
         {
             // The value of this static field is the key for the Validating handlers in the
-            // control's Events list.
+            // control's Events list (Mono names the field ValidatingEvent).
             string eventName = "EventValidating";
             Type tObj = eventSource.GetType();
             do
@@ -66,7 +66,7 @@ namespace AutoIP
                     System.Reflection.BindingFlags.Instance);
                 foreach (var field in
                     allDelegates
-                        .Where(f => f.Name == eventName))
+                        .Where(f => f.Name == eventName || f.Name == "ValidatingEvent"))
                 {
                     // Events is a non-public property, so it is read through reflection.
                     EventHandlerList events = ((EventHandlerList)
@@ -88,15 +88,9 @@ namespace AutoIP
                                 new CancelEventArgs() };
                             ((CancelEventArgs)paramsx[1]).Cancel = false;
                             del.DynamicInvoke(paramsx);
-                            // Only the first handler in the invocation list runs; its Cancel
-                            // decides the result and later subscribers are not invoked.
                             if (((CancelEventArgs)paramsx[1]).Cancel == true)
                             {
                                 return false;
-                            }
-                            else
-                            {
-                                return true;
                             }
                         }
                     }

@@ -61,7 +61,7 @@ namespace AutoIP
         /// The designer resolves the editor from this type-name string, so the string must match
         /// the editor class's full name.
         /// </summary>
-        [Editor("CynetraApp.BorderPositionTypeEditor", typeof(UITypeEditor))]
+        [Editor("AutoIP.WTextBox+BorderPositionTypeEditor", typeof(UITypeEditor))]
         public PositionEnum BorderPositionStyle
         {
             get
