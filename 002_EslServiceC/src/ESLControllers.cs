@@ -158,8 +158,27 @@ namespace EslServiceC
         [Route(EmbedIO.HttpVerbs.Get, "/esl/pricelabel/newlabel")]
         public async Task<ESLPriceLabelModel> GetNewLabel()
         {
-            // Always returns null.
-            return null;
+            ESLPriceLabelModel information = new ESLPriceLabelModel();
+            try
+            {
+                // Same 5-second throttle as GetLabel, on its own time.
+                if (DateTime.Now >= NextExecTime.GetNewLabelTime)
+                {
+                    NextExecTime.GetNewLabelTime = DateTime.Now.AddSeconds(5);
+
+                    var http = new HttpClient();
+                    var repString = http.HttpPost($"http://{GetUrlHost(Request.Url.Host)}:{LocalNet.Link69Port}/esl/pricelabel/newlabel", string.Empty);
+                    if (!string.IsNullOrEmpty(repString) && repString != "-1")
+                    {
+                        information = JsonService.DeserializeObject<ESLPriceLabelModel>(repString);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                LogServer.WriteLog("GetNewLabel:" + ex.Message);
+            }
+            return information;
         }
 
         /// <summary>
@@ -203,17 +222,19 @@ namespace EslServiceC
         [Route(EmbedIO.HttpVerbs.Post, "/esl/pricelabel/drawimage")]
         public async Task<string> DrawImage()
         {
+            var repString = string.Empty;
             try
             {
-                // The body is parsed and then discarded; the method always returns null.
                 var information = await HttpContext.GetRequestDataAsync<ESLPriceLabelModel>();
+                var http = new HttpClient();
+                repString = http.HttpPost($"http://{GetUrlHost(Request.Url.Host)}:{LocalNet.Link69Port}/esl/pricelabel/drawimage", JsonService.SerializeObject(information));
             }
             catch (Exception ex)
             {
                 LogServer.WriteLog("DrawImage:" + ex.Message);
             }
 
-            return null;
+            return repString;
         }
 
         /// <summary>
