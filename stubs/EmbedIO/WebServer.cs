@@ -22,10 +22,10 @@ namespace EmbedIO
 
     public static class HttpContextExtensions
     {
-        /// <summary>Reads the request body as JSON; an empty body gives null.</summary>
+        /// <summary>Reads the request body as UTF-8 JSON; an empty body gives null.</summary>
         public static async Task<T> GetRequestDataAsync<T>(this IHttpContext context)
         {
-            using (var reader = new StreamReader(context.Request.InputStream, context.Request.ContentEncoding ?? Encoding.UTF8))
+            using (var reader = new StreamReader(context.Request.InputStream, Encoding.UTF8))
             {
                 return JsonConvert.DeserializeObject<T>(await reader.ReadToEndAsync());
             }
