@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Drawing.Drawing2D;
-using ThoughtWorks.QRCode.Codec;
 using System.Drawing.Text;
 namespace VELLAVO.Class
 {

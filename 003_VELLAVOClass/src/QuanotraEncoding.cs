@@ -323,7 +323,7 @@ namespace VELLAVO.Class
                                 break;
                             case DataType.dtDATETIME:
                                 dtdate = new DateTime(2000, 12, 30);
-                                if (DataBufferTime(ref dtdate, buf, offset, count))
+                                if (DataBufferDateTime(ref dtdate, buf, offset, count))
                                 {
                                     value = dtdate;
                                     return true;

@@ -76,11 +76,11 @@ namespace VELLAVO.Class
         /// </summary>
         private void LoadLanguage(string serion)
         {
-            inifiles l = new inifiles(VELLAVO.Pub.CurrentlyLanguage);
+            inifiles l = new inifiles(Pub.CurrentlyLanguage);
             for (int i = 0; i < this.Count; i++)
             {
                 SystemStringDefine od = this[i];
-                string oldtxt = l.IniReadValue(serion, VELLAVO.Pub.Encode(od.Id.ToString()), "");
+                string oldtxt = l.IniReadValue(serion, Pub.Encode(od.Id.ToString()), "");
                 if (oldtxt.Trim() != "")
                 {
                     od.Caption = oldtxt;
@@ -369,11 +369,11 @@ namespace VELLAVO.Class
         /// </summary>
         private void LoadLanguage()
         {
-            inifiles l = new inifiles(VELLAVO.Pub.CurrentlyLanguage);
+            inifiles l = new inifiles(Pub.CurrentlyLanguage);
             for (int i = 0; i < this.Count; i++)
             {
                 ErrDefine old = this[i];
-                string oldtxt = l.IniReadValue("ErrDefines", VELLAVO.Pub.Encode(old.Id.ToString()), "");
+                string oldtxt = l.IniReadValue("ErrDefines", Pub.Encode(old.Id.ToString()), "");
                 if (oldtxt.Trim() != "")
                 {
                     old.Caption = oldtxt;

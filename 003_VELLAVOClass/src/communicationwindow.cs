@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using System.Threading;
-using QuanotraLs2Dll;
+using static VELLAVO.Class.QuanotraLs2Dll;
 using System.IO;
 using System.Drawing.Drawing2D;
 

@@ -9,7 +9,6 @@ using System.Data;
 using System.Drawing.Printing;
 using System.Drawing.Imaging;
 using System.IO.Compression;
-using ICSharpCode.SharpZipLib.Checksums;
 using ICSharpCode.SharpZipLib.Zip;
 
 
