@@ -106,6 +106,7 @@ namespace VELLAVO.Class
                     {
                         break;
                     }
+                    Synchronizationdata(this[0]);
                     this.Remove(this[0]);
                     Thread.Sleep(100);
                 }
