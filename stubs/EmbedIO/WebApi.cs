@@ -19,7 +19,13 @@ namespace EmbedIO.Routing
         {
             Verb = verb;
             Route = route;
+            var pattern = Regex.Replace(route, @"(/)?\{(\w+)(\?)?\}|[^{/]+|/", m => !m.Groups[2].Success ? Regex.Escape(m.Value)
+                : m.Groups[3].Success ? $"(?:{m.Groups[1].Value}(?<{m.Groups[2].Value}>[^/]*))?"
+                : $"{m.Groups[1].Value}(?<{m.Groups[2].Value}>[^/]+)");
+            regex = new Regex("^" + pattern + "$", RegexOptions.IgnoreCase);
         }
+
+        private readonly Regex regex;
 
         public HttpVerbs Verb { get; }
         public string Route { get; }
@@ -27,10 +33,6 @@ namespace EmbedIO.Routing
         /// <summary>The route's parameters taken from the path, or null when the path does not match.</summary>
         public IDictionary<string, string> Match(string path)
         {
-            var pattern = Regex.Replace(Route, @"(/)?\{(\w+)(\?)?\}|[^{/]+|/", m => !m.Groups[2].Success ? Regex.Escape(m.Value)
-                : m.Groups[3].Success ? $"(?:{m.Groups[1].Value}(?<{m.Groups[2].Value}>[^/]*))?"
-                : $"{m.Groups[1].Value}(?<{m.Groups[2].Value}>[^/]+)");
-            var regex = new Regex("^" + pattern + "$", RegexOptions.IgnoreCase);
             var match = regex.Match(path);
             return match.Success
                 ? regex.GetGroupNames().Skip(1).ToDictionary(n => n, n => match.Groups[n].Success && match.Groups[n].Length > 0 ? Uri.UnescapeDataString(match.Groups[n].Value) : null)
