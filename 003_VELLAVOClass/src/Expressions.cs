@@ -1,3 +1,4 @@
+using System;
 using System.Globalization;
 
 namespace VELLAVO.Class
@@ -18,8 +19,13 @@ namespace VELLAVO.Class
             decimal a, b;
             if (!decimal.TryParse(value.Substring(0, p), NumberStyles.Float, CultureInfo.InvariantCulture, out a)) return;
             if (!decimal.TryParse(value.Substring(p + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out b)) return;
-            if (b == 0 && Operator == '/') return;
-            e.FieldValue = Calculate(a, b).ToString(CultureInfo.InvariantCulture);
+            try
+            {
+                e.FieldValue = Calculate(a, b).ToString(CultureInfo.InvariantCulture);
+            }
+            catch (DivideByZeroException)
+            {
+            }
         }
     }
     /// <summary>
