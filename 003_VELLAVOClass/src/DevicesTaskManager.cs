@@ -122,11 +122,12 @@ namespace VELLAVO.Class
         }
 
         /// <summary>
-        /// 任务从排入起即为使用中
+        /// 任务从排入起即为使用中；重传时清除上一次的错误
         /// </summary>
         private void start(devicesitem item)
         {
             item.Status = devicestatusoption.dtoUseing;
+            item.ErrorId = 0;
             Thread trd = new Thread(new ParameterizedThreadStart(run));
             trd.IsBackground = true;
             lock (trds)

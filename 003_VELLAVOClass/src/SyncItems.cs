@@ -63,7 +63,7 @@ namespace VELLAVO.Class
             try
             {
                 item.Status = 1;
-                // Subscribes the list's handler again on every call.
+                packagedata1.OnProgress -= this.OnProgress;
                 packagedata1.OnProgress += this.OnProgress;
                 if (packagedata1.RestoreDb(item.Command, item.Transactfile))
                 {

@@ -197,13 +197,12 @@ namespace VELLAVO.Class
             // An empty set neither starts work nor opens the window.
             if (e.Count == 0) return;
             isCanClose = true;
-            // Work starts before the dialog opens; ShowDialog then blocks here until the window
-            // closes, so the list clear must come before it and any event arriving earlier is
-            // shown on the cleared list.
-            task1.execute(e);
+            // 先清空列表、建立其窗口句柄再开始工作：工作线程的事件都经 Invoke 显示在这个列表上
+            IntPtr handle = this.listView1.Handle;
 
             //初始化ListView
             this.listView1.Items.Clear();
+            task1.execute(e);
             this.ShowDialog();
             this.Refresh();
             return ;
@@ -754,36 +753,36 @@ namespace VELLAVO.Class
                         // assigned.
                         if (dev.Transactfile1.Contains("01_a")) listener.Message = dev.Transactfile1;
                         else if (dev.Transactfile1.Contains("02_a")) listener.Message01 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("03_a")) listener.Message03 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("04_a")) listener.Message04 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("05_a")) listener.Message05 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("06_a")) listener.Message06 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("07_a")) listener.Message07 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("08_a")) listener.Message08 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("09_a")) listener.Message09 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("10_a")) listener.Message10 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("11_a")) listener.Message11 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("12_a")) listener.Message12 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("13_a")) listener.Message13 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("14_a")) listener.Message14 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("15_a")) listener.Message15 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("16_a")) listener.Message16 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("17_a")) listener.Message17 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("18_a")) listener.Message18 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("19_a")) listener.Message19 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("20_a")) listener.Message20 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("21_a")) listener.Message21 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("22_a")) listener.Message22 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("23_a")) listener.Message23 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("24_a")) listener.Message24 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("25_a")) listener.Message25 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("26_a")) listener.Message26 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("27_a")) listener.Message27 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("28_a")) listener.Message28 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("29_a")) listener.Message29 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("30_a")) listener.Message30 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("31_a")) listener.Message31 = dev.Transactfile1;
-                        else if (dev.Transactfile1.Contains("32_a")) listener.Message32 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("03_a")) listener.Message02 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("04_a")) listener.Message03 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("05_a")) listener.Message04 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("06_a")) listener.Message05 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("07_a")) listener.Message06 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("08_a")) listener.Message07 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("09_a")) listener.Message08 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("10_a")) listener.Message09 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("11_a")) listener.Message10 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("12_a")) listener.Message11 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("13_a")) listener.Message12 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("14_a")) listener.Message13 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("15_a")) listener.Message14 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("16_a")) listener.Message15 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("17_a")) listener.Message16 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("18_a")) listener.Message17 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("19_a")) listener.Message18 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("20_a")) listener.Message19 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("21_a")) listener.Message20 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("22_a")) listener.Message21 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("23_a")) listener.Message22 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("24_a")) listener.Message23 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("25_a")) listener.Message24 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("26_a")) listener.Message25 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("27_a")) listener.Message26 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("28_a")) listener.Message27 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("29_a")) listener.Message28 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("30_a")) listener.Message29 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("31_a")) listener.Message30 = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("32_a")) listener.Message31 = dev.Transactfile1;
                         else if (dev.Transactfile1.Contains(".tbl")) listener.Message32 = dev.Transactfile1;
                         
                     // The device is queued again with its command changed; the row keeps its red
