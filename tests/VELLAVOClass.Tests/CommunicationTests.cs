@@ -12,12 +12,13 @@ namespace VELLAVO.Class.Tests
 {
     public class CommunicationTests
     {
-        // 每个测试一个新的秤文件夹（QUANOTRA_SCALES），各秤是其中以主机名命名的文件夹
+        // 每个测试一个新的秤文件夹（QUANOTRA_SCALES，进程结束时删除），各秤是其中以主机名命名的文件夹
         static string Scales(params string[] hosts)
         {
             string dir = Path.Combine(Path.GetTempPath(), "scales-" + Guid.NewGuid().ToString("N"));
             foreach (string host in hosts.Append("")) Directory.CreateDirectory(Path.Combine(dir, host));
             Environment.SetEnvironmentVariable("QUANOTRA_SCALES", dir);
+            AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(dir, true); };
             return dir;
         }
 
@@ -72,36 +73,37 @@ namespace VELLAVO.Class.Tests
             Assert.Equal(1, new DbClass().DataLayer1.ExecuteDataTable("SELECT * FROM PLU WHERE PLUNO = 7").Rows.Count);
         }
 
-        // 不应答的秤：行变红、显示错误文字，窗口不自行关闭；秤上线后“重传TBL”把它再跑一次（上传标签底图数据）
+        // 不应答的秤和没有该数据的秤：行变红、显示 SDK 所报错误的文字，窗口不自行关闭；
+        // 秤上线后“重传TBL”把它再跑一次（上传标签底图数据），新行在上
         [Fact]
-        public void FailedScaleKeepsTheWindowOpenAndResendRunsItAgain() => OutputDir.Run(GetType(), nameof(FailAndResend));
+        public void FailedScalesKeepTheWindowOpenAndResendRunsOneAgain() => OutputDir.Run(GetType(), nameof(FailAndResend));
 
         internal void FailAndResend()
         {
             TestDb.Reset();
-            string scales = Scales(), file = Path.Combine(scales, "label03_a.bak");
+            string scales = Scales("s2"), file = Path.Combine(scales, "label03_a.bak");
             var w = new communicationwindow { listener = new ProcessStatusListener() };
-            string failed = null, resent = null;
+            string[] failed = null;
+            string resent = null, errors = null;
             bool held = false;
-            int err = 0;
             DateTime okAt = DateTime.MaxValue;
             var watchdog = Drive(w, () =>
             {
                 var lv = Field<ListView>(w, "listView1");
-                if (lv.Items.Count == 0) return false;
-                string row = Rows(w)[0];
-                if (failed == null && row.Contains(Text("Fail")))
+                string[] rows = Rows(w);
+                if (failed == null && rows.Count(r => r.Contains(Text("Fail"))) == 2)
                 {
-                    failed = row;
-                    err = Field<DevicesTaskManager>(w, "task1").Items[0].ErrorId;
+                    failed = rows.OrderBy(r => r).ToArray();
+                    var items = Field<DevicesTaskManager>(w, "task1").Items.OrderBy(i => i.MachineId);
+                    errors = string.Join(",", items.Select(i => new ErrDefines().IndexOf(i.ErrorId)));
                     Directory.CreateDirectory(Path.Combine(scales, "s1"));
                     File.WriteAllText(Path.Combine(scales, "s1", "LabelBakMapData0"), "map");
-                    lv.Items[0].Selected = true;
+                    lv.Items.Cast<ListViewItem>().First(r => r.SubItems[4].Text == "s1").Selected = true;
                     lv.ContextMenuStrip.Items[0].PerformClick();
                 }
-                else if (failed != null && resent == null && row.Contains(Text("OK")))
+                else if (failed != null && resent == null && rows[0].Contains(Text("OK")))
                 {
-                    resent = row;
+                    resent = rows[0];
                     okAt = DateTime.Now;
                 }
                 else if (DateTime.Now - okAt > TimeSpan.FromMilliseconds(500))
@@ -112,17 +114,65 @@ namespace VELLAVO.Class.Tests
                 }
                 return false;
             });
-            w.execute(new devices { Scale("s1", tcmdname.COPRING, file) });
+            w.execute(new devices { Scale("s1", tcmdname.COPRING, file), Scale("s2", tcmdname.U_uploadLabelScrData, file) });
             watchdog.Dispose();
 
             Assert.True(held);
-            Assert.Equal("1#s1|" + Text("Fail") + "|0/0|s1|s1|" + new ErrDefines().IndexOf(err) + "|Red", failed);
+            string[] err = errors.Split(',');
+            Assert.NotEqual(err[0], err[1]);
+            Assert.Equal(new[] {
+                "1#s1|" + Text("Fail") + "|0/0|s1|s1|" + err[0] + "|Red",
+                "1#s2|" + Text("Fail") + "|0/0|s2|s2|" + err[1] + "|Red" }, failed);
             Assert.Equal("1#s1|" + Text("OK") + "|3/3|s1|s1|" + new ErrDefines().IndexOf(0) + "|Green", resent);
-            Assert.Equal(new[] { resent, failed }, Rows(w));
+            Assert.Equal(resent, Rows(w)[0]);
+            Assert.Equal(3, Rows(w).Length);
             Assert.Equal("map", File.ReadAllText(file));
             // 03_a 是第三个文件，记在 Message02
             Assert.Equal(file, w.listener.Message02);
             Assert.Null(w.listener.Message03);
+        }
+
+        // 仍有秤在传送时关闭窗口先询问；答“否”则窗口留着、传送继续，完成后窗口自行关闭
+        [Fact]
+        public void ClosingWhileAScaleIsBusyAsksAndNoKeepsTheWork() => OutputDir.Run(GetType(), nameof(CloseWhileBusy));
+
+        internal void CloseWhileBusy()
+        {
+            TestDb.Reset();
+            string scales = Scales("s1"), file = Path.Combine(scales, "check.bin");
+            File.WriteAllBytes(file, new byte[20000]);
+            var w = new communicationwindow();
+            var go = new ManualResetEventSlim();
+            string asked = null;
+            // 传送到第一块后停住，直到询问框得到回答
+            Field<DevicesTaskManager>(w, "task1").Onprogress += (s, p, m) =>
+            {
+                if (p != 4096) return;
+                w.BeginInvoke(new Action(() =>
+                {
+                    var t = new System.Windows.Forms.Timer { Interval = 50 };
+                    t.Tick += delegate
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
+                        if (box == null) return;
+                        t.Dispose();
+                        asked = Field<string>(box, "msgbox_text");
+                        box.DialogResult = DialogResult.No;
+                        go.Set();
+                    };
+                    t.Start();
+                    w.Close();
+                }));
+                go.Wait();
+            };
+            var watchdog = Drive(w, () => false);
+            w.execute(new devices { Scale("s1", tcmdname.D_DownCheckScale, file) });
+            watchdog.Dispose();
+
+            Assert.Equal(Text("exit") + "?", asked);
+            Assert.False(w.Visible);
+            Assert.Equal("1#s1|" + Text("OK") + "|20000/20000|s1|s1|" + new ErrDefines().IndexOf(0) + "|Green", Rows(w).Single());
+            Assert.Equal(20000, new FileInfo(Path.Combine(scales, "s1", "LP1_SCALE_CHECK")).Length);
         }
 
         // 同步队列依次把事务文件写入数据库，报告进度；有一句被拒绝的文件整个回滚；Abort 结束 Execute
