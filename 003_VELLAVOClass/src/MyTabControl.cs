@@ -215,7 +215,6 @@ namespace VELLAVO.Class
                     e.Graphics.DrawRectangle(pen, imagerect);
 
                 }
-                e.Graphics.Dispose();
 
                 #endregion
             }

@@ -142,8 +142,8 @@ namespace VELLAVO.Class
 
         }
         /// <summary>
-        /// Grows the label by the new factor applied to its current size, so going 1 to 2 doubles
-        /// it and 2 to 3 multiplies the doubled size by 3 again.
+        /// Grows the label from the old factor to the new one, so its size stays the original size
+        /// times the factor the rulers are given.
         /// </summary>
         public void Zoom()
         {
@@ -152,8 +152,8 @@ namespace VELLAVO.Class
                 coefficient++;
                 if (label != null && hRule != null && fRule != null)
                 {
-                    label.Width = label.Width * coefficient;
-                    label.Height = label.Height * coefficient;
+                    label.Width = label.Width * coefficient / (coefficient - 1);
+                    label.Height = label.Height * coefficient / (coefficient - 1);
                 }
                 hRule.Coefficient = coefficient;
                 fRule.Coefficient = coefficient;
@@ -162,14 +162,14 @@ namespace VELLAVO.Class
         }
         public void Reduce()
         {
-            // Divides by the factor before decreasing it, undoing the multiply done by the
-            // matching Zoom; integer division can lose a pixel on odd sizes.
+            // Shrinks from the factor to the one below it before decreasing it, undoing the
+            // matching Zoom.
             if (coefficient > 1)
             {
                 if (label != null && hRule != null && fRule != null)
                 {
-                    label.Width = label.Width / coefficient;
-                    label.Height = label.Height / coefficient;
+                    label.Width = label.Width * (coefficient - 1) / coefficient;
+                    label.Height = label.Height * (coefficient - 1) / coefficient;
                 }
                 coefficient--;
                 hRule.Coefficient = coefficient;

@@ -4,11 +4,13 @@
 // scale's formats (Package*), one "key=value" a line:
 //   LVersion=<n>  LabelIndex=<n>  LabelmodeIndex=<n>  Width=<n>  Height=<n>
 //   Field=<index>,<x>,<y>,<w>,<h>,<kind>,<mask>,<blackprint>     (one line per field)
+// SaveToFile gzips the text when the file name ends in .gz (the designer's archived label file).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 using System.Windows.Forms;
 
@@ -134,7 +136,13 @@ namespace ClassLibrary
             sb.AppendLine("Width=" + Width);
             sb.AppendLine("Height=" + Height);
             foreach (labelfield f in fields) sb.AppendLine("Field=" + f);
-            File.WriteAllText(filename, sb.ToString());
+            if (Path.GetExtension(filename).ToLower() != ".gz")
+            {
+                File.WriteAllText(filename, sb.ToString());
+                return;
+            }
+            byte[] data = Encoding.UTF8.GetBytes(sb.ToString());
+            using (GZipStream gz = new GZipStream(File.Create(filename), CompressionMode.Compress)) gz.Write(data, 0, data.Length);
         }
         public void LoadToFile(string filename, LoadDataOption option)
         {
