@@ -98,7 +98,7 @@ namespace VELLAVO.Class
 
         /// <summary>
         /// Packs a 24-bit image into 1 bit per pixel, most significant bit first; a set bit marks a
-        /// dark pixel.
+        /// light pixel (index 1 of the default palette, white), as Pub.ConvertTo24bppTo1bpp does.
         /// </summary>
         public unsafe Bitmap ConvertTo24bppTo1bpp(Bitmap SrcImg)
         {
@@ -128,9 +128,9 @@ namespace VELLAVO.Class
                 data = 0;
                 for (j = 0; j < w; j++) 
                 {
-                    // Weights the middle byte twice, so the sum runs 0 to 1020; below 512 counts
-                    // as dark, e.g. 100+2*150+100=500 sets the bit.
-                    if (*ps+(*(byte *)(ps+1))*2+(*(byte *)(ps+2))<2*256 ) { data += (byte)(1 << bit); }
+                    // Weights the middle byte twice, so the sum runs 0 to 1020; 512 or more counts
+                    // as light, e.g. 100+2*150+100=500 leaves the bit clear.
+                    if (*ps+(*(byte *)(ps+1))*2+(*(byte *)(ps+2))>=2*256 ) { data += (byte)(1 << bit); }
                     if (bit == 0)
                     {                      
                         *pd =data;

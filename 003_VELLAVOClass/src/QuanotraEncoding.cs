@@ -253,11 +253,12 @@ namespace VELLAVO.Class
         }
         private bool DataBufferDateTime(ref DateTime value, byte[] Buf, int offset, int count)
         {
-            string yy = Convert.ToString(Buf[offset], 16);
-            string mm = Convert.ToString(Buf[offset + 1], 16);
-            string dd = Convert.ToString(Buf[offset + 2], 16);
-            string hh = Convert.ToString(Buf[offset + 3], 16);
-            string ff = Convert.ToString(Buf[offset + 4], 16);
+            int y = count == 6 ? 1 : 0;//6 字节时年份占两个字节 yyyy，5 字节时为 yy
+            string yy = (y == 1 ? Convert.ToString(Buf[offset], 16) : "20") + Convert.ToString(Buf[offset + y], 16).PadLeft(2, '0');
+            string mm = Convert.ToString(Buf[offset + 1 + y], 16);
+            string dd = Convert.ToString(Buf[offset + 2 + y], 16);
+            string hh = Convert.ToString(Buf[offset + 3 + y], 16);
+            string ff = Convert.ToString(Buf[offset + 4 + y], 16);
             value = new DateTime(Convert.ToInt32(yy, 10), Convert.ToInt32(mm, 10), Convert.ToInt32(dd, 10), Convert.ToInt32(hh, 10), Convert.ToInt32(ff, 10), 0);
             return true;
         }

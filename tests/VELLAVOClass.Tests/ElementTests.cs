@@ -1,4 +1,9 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -37,6 +42,97 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("条码", el.IndexOfName("eltBarcode").Caption);
             Assert.Equal("条码(1)", el.IndexOf(1001).Caption);
             Assert.Equal("皮重", el.IndexOf(2002).Caption);
+
+            // 工具栏每个可见字段一个按钮（1000 不可见），点击到达 onclick
+            var group = el.IndexOfName("eltBarcode");
+            object clicked = null;
+            group.onclick += (s, e) => clicked = ((ToolStripItem)s).Tag;
+            Assert.Equal(group.Count(i => i.Visible), group.ToolBar.Items.Count);
+            Assert.Null(group.IndexOfToolItem(1000));
+            group.IndexOfToolItem(1002).PerformClick();
+            Assert.Equal(1002, clicked);
+        }
+
+        // 语言 1：营养分组和 Clerk 只有语言 1 才有，PCode 只有语言 0，1003 便落到 ESL 分组；标题取英文文件。
+        // SaveToFile 再 LoadFormFile 还原分组的行、序号、X/Y；语言 0 的目录跳过没有的分组
+        [Fact]
+        public void LanguageOneCatalogueAndLayoutFile() => OutputDir.Run(GetType(), nameof(LanguageOne));
+
+        internal void LanguageOne()
+        {
+            string file = Path.GetTempFileName();
+            byte[] ini = File.ReadAllBytes("system.ini");
+            Pub.CurrentlyLanguageId = 1;
+            try
+            {
+                var el = new Element();
+                el.LoadLanguage();
+                Assert.Equal(ElementLabelType.eltNutrition, el.IndexOfItems(9001).Type);
+                Assert.NotNull(el.IndexOf(7046));
+                Assert.Equal(ElementLabelType.eltESL, el.IndexOfItems(1003).Type);
+                Assert.Equal("PCode", el.IndexOf(1003).Caption);
+                Assert.Equal("Code", el.IndexOfName("eltBarcode").Caption);
+                Assert.Null(el.IndexOfItems(12345));
+
+                foreach (var g in new[] { el.IndexOfName("eltPrice"), el.IndexOfName("eltNutrition") })
+                { g.Row = 7; g.Index = 2; g.X = 30; g.Y = 40; }
+                el.SaveToFile(file);
+                var back = new Element();
+                back.LoadFormFile(file);
+                var p = back.IndexOfName("eltNutrition");
+                Assert.Equal(new[] { 7, 2, 30, 40 }, new[] { p.Row, p.Index, p.X, p.Y });
+                Assert.Equal(4, back.IndexOfName("eltWeight").Row);
+            }
+            finally { File.WriteAllBytes("system.ini", ini); }
+            var zh = new Element();
+            zh.LoadFormFile(file);
+            Assert.Null(zh.IndexOfName("eltNutrition"));
+            Assert.Equal(30, zh.IndexOfName("eltPrice").X);
+            File.Delete(file);
+        }
+
+        // 标签模式 7 以下，Imagefile 存一份 1 位的图到 temp：黑的仍是黑的；模式 7 起直接载入原图
+        [Fact]
+        public void ImagefileSavesOneBitCopy() => OutputDir.Run(GetType(), nameof(Imagefile));
+
+        internal void Imagefile()
+        {
+            string src = Path.Combine(Directory.CreateDirectory("temp").FullName, "src.bmp");
+            using (var b = new Bitmap(12, 2))
+            {
+                using (var g = Graphics.FromImage(b)) { g.Clear(Color.White); g.FillRectangle(Brushes.Black, 0, 0, 6, 2); }
+                b.Save(src, ImageFormat.Bmp);
+            }
+            var item = new Element().IndexOf(8001);
+            Pub.labelmodeIndex = 0;
+            item.Imagefile = src;
+            Assert.EndsWith("_1bit.bmp", item.Imagefile);
+            using (var saved = new Bitmap(item.Imagefile))
+            {
+                Assert.Equal(PixelFormat.Format1bppIndexed, saved.PixelFormat);
+                Assert.Equal(Color.Black.ToArgb(), saved.GetPixel(0, 1).ToArgb());
+                Assert.Equal(Color.White.ToArgb(), saved.GetPixel(11, 1).ToArgb());
+            }
+            Assert.Equal(12, item.Width);
+
+            Pub.labelmodeIndex = 7;
+            item.Imagefile = src;
+            Assert.Equal(src, item.Imagefile);
+            Assert.NotEqual(PixelFormat.Format1bppIndexed, item.Imagemap.PixelFormat);
+        }
+
+        // 属性表：按种类取表，按名称取“显示”标志；没有的名称、没有表的种类
+        [Fact]
+        public void PropertyTableFlagsByName()
+        {
+            var bars = new PropertyPeriodBars();
+            var barcode = bars.IndexOf(ElementLabelType.Barcode);
+            Assert.Equal(ElementLabelType.Barcode, barcode.Option);
+            Assert.True(barcode.IndexOf("BarcodeSize"));
+            Assert.False(barcode.IndexOf("Height"));
+            Assert.False(barcode.IndexOf("NoSuchProperty"));
+            Assert.True(bars.IndexOf(ElementLabelType.ET临时航标).IndexOf("Height"));
+            Assert.Null(bars.IndexOf(ElementLabelType.eltNull));
         }
     }
 }
