@@ -403,10 +403,10 @@ namespace VELLAVO.Class
                         }
 
                         item.FieldValue = String.Format("{0,4:0000}", aDateTime.Year.ToString())
-                        + "," + String.Format("{0,2:00}", aDateTime.Month.ToString())
-                        + "," + String.Format("{0,2:00}", aDateTime.Day.ToString())
-                        + " " + String.Format("{0,2:00}", aDateTime.Hour.ToString())
-                        + ":" + String.Format("{0,2:00}", aDateTime.Minute.ToString());
+                        + "," + String.Format("{0,2:00}", aDateTime.Month)
+                        + "," + String.Format("{0,2:00}", aDateTime.Day)
+                        + " " + String.Format("{0,2:00}", aDateTime.Hour)
+                        + ":" + String.Format("{0,2:00}", aDateTime.Minute);
                         i++;
                         continue;
                     default:
@@ -424,7 +424,7 @@ namespace VELLAVO.Class
                         }
                     }
                 }
-            
+                em1.Execute(item);
                 i++;
             } 
 
@@ -641,7 +641,7 @@ namespace VELLAVO.Class
 
                         }
                     }
-                  
+                    em1.Execute(item);
                     //数据类型int 时间字段转换
                     switch (item.FieldType.Trim())
                     {
@@ -673,10 +673,10 @@ namespace VELLAVO.Class
                             }
 
                             item.FieldValue = String.Format("{0,4:0000}", aDateTime.Year.ToString())
-                            + "," + String.Format("{0,2:00}", aDateTime.Month.ToString())
-                            + "," + String.Format("{0,2:00}", aDateTime.Day.ToString())
-                            + " " + String.Format("{0,2:00}", aDateTime.Hour.ToString())
-                            + ":" + String.Format("{0,2:00}", aDateTime.Minute.ToString());
+                            + "," + String.Format("{0,2:00}", aDateTime.Month)
+                            + "," + String.Format("{0,2:00}", aDateTime.Day)
+                            + " " + String.Format("{0,2:00}", aDateTime.Hour)
+                            + ":" + String.Format("{0,2:00}", aDateTime.Minute);
                             break;
                         default:
                           
