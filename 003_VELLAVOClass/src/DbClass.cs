@@ -31,7 +31,6 @@ namespace VELLAVO.Class
         {
             using (IDataLayer datalayer1 = Wisdor.DataAccessLayer.DataLayer.GetInstance(DatabaseTypes.MsSql, connectionString, false))
             {
-                dataset = datalayer1.ExecuteDataSet(queryString);
                 return datalayer1.ExecuteDataSet(queryString);
             }
         }
