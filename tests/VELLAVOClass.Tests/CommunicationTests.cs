@@ -7,21 +7,12 @@ using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using static VELLAVO.Class.QuanotraLs2Dll;
+using static VELLAVO.Class.Tests.TestSetup;
 
 namespace VELLAVO.Class.Tests
 {
     public class CommunicationTests
     {
-        // 每个测试一个新的秤文件夹（QUANOTRA_SCALES，进程结束时删除），各秤是其中以主机名命名的文件夹
-        static string Scales(params string[] hosts)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "scales-" + Guid.NewGuid().ToString("N"));
-            foreach (string host in hosts.Append("")) Directory.CreateDirectory(Path.Combine(dir, host));
-            Environment.SetEnvironmentVariable("QUANOTRA_SCALES", dir);
-            AppDomain.CurrentDomain.ProcessExit += delegate { Directory.Delete(dir, true); };
-            return dir;
-        }
-
         static devicesitem Scale(string host, tcmdname cmd, string file) =>
             new devicesitem(host) { MachineId = host, Host = host, Mode = deviceoption.doUDP, Command = cmd, Transactfile1 = file, Caption = host };
 
@@ -150,17 +141,7 @@ namespace VELLAVO.Class.Tests
                 if (p != 4096) return;
                 w.BeginInvoke(new Action(() =>
                 {
-                    var t = new System.Windows.Forms.Timer { Interval = 50 };
-                    t.Tick += delegate
-                    {
-                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" && f.Visible);
-                        if (box == null) return;
-                        t.Dispose();
-                        asked = Field<string>(box, "msgbox_text");
-                        box.DialogResult = DialogResult.No;
-                        go.Set();
-                    };
-                    t.Start();
+                    AnswerMessageBox(DialogResult.No, text => { asked = text; go.Set(); });
                     w.Close();
                 }));
                 go.Wait();

@@ -8,22 +8,13 @@ using System.Threading;
 using System.Windows.Forms;
 using Npgsql;
 using Xunit;
+using static VELLAVO.Class.Tests.TestSetup;
 
 namespace VELLAVO.Class.Tests
 {
     // 秤的通讯：秤的替身把每台秤当作 QUANOTRA_SCALES 下以主机名（串口名）命名的文件夹
     public class DeviceTests
     {
-        static string Scales(params string[] names)
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "scales-" + Guid.NewGuid().ToString("N"));
-            foreach (string name in names) Directory.CreateDirectory(Path.Combine(dir, name));
-            Directory.CreateDirectory(dir);
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(dir, true);
-            Environment.SetEnvironmentVariable("QUANOTRA_SCALES", dir);
-            return dir;
-        }
-
         // 秤回调经 devices 找到各自的设备
         static devicesitem Open(devices d, string host)
         {

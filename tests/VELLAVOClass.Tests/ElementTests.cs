@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
+using static VELLAVO.Class.Tests.TestSetup;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -60,9 +61,7 @@ namespace VELLAVO.Class.Tests
         internal void LanguageOne()
         {
             string file = Path.GetTempFileName();
-            byte[] ini = File.ReadAllBytes("system.ini");
-            Pub.CurrentlyLanguageId = 1;
-            try
+            InLanguage(1, () =>
             {
                 var el = new Element();
                 el.LoadLanguage();
@@ -81,8 +80,7 @@ namespace VELLAVO.Class.Tests
                 var p = back.IndexOfName("eltNutrition");
                 Assert.Equal(new[] { 7, 2, 30, 40 }, new[] { p.Row, p.Index, p.X, p.Y });
                 Assert.Equal(4, back.IndexOfName("eltWeight").Row);
-            }
-            finally { File.WriteAllBytes("system.ini", ini); }
+            });
             var zh = new Element();
             zh.LoadFormFile(file);
             Assert.Null(zh.IndexOfName("eltNutrition"));

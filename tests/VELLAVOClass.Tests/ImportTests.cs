@@ -3,10 +3,10 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Npgsql;
 using Xunit;
+using static VELLAVO.Class.Tests.TestSetup;
 
 namespace VELLAVO.Class.Tests
 {
@@ -112,16 +112,7 @@ namespace VELLAVO.Class.Tests
             f.LoadDb(1);
             f.OnPosition += (int p, int n, ref bool c) => { if (p == 2) throw new IOException("stop"); };
             string shown = null;
-            var t = new Timer { Interval = 50 };
-            t.Tick += delegate
-            {
-                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.GetType().Name == "MessageBoxForm" && x.Visible);
-                if (box == null) return;
-                t.Dispose();
-                shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-                box.Close();
-            };
-            t.Start();
+            AnswerMessageBox(DialogResult.OK, text => shown = text);
             Assert.Equal("", Import(f, "error.txt", "1;\r\n2;\r\n", "pluno"));
             Assert.Equal("[1]stop", shown);
         }

@@ -4,21 +4,13 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Windows.Forms;
 using Xunit;
+using static VELLAVO.Class.Tests.TestSetup;
 
 namespace VELLAVO.Class.Tests
 {
     public class PubTests
     {
         static readonly string Dir = AppDomain.CurrentDomain.BaseDirectory;
-
-        // 以 system.ini 的 Languageid 运行，之后还原 system.ini
-        static void InLanguage(int id, Action body)
-        {
-            string ini = Path.Combine(Dir, "system.ini");
-            byte[] saved = File.ReadAllBytes(ini);
-            try { Pub.CurrentlyLanguageId = id; body(); }
-            finally { File.WriteAllBytes(ini, saved); }
-        }
 
         [Fact]
         public void StringHelpers() => OutputDir.Run(GetType(), nameof(Strings));
