@@ -34,20 +34,22 @@ namespace VELLAVO.Class
             return texts;
         }
 
-        private static void SetText(Dictionary<string, string> texts, string name, ref string text)
+        /// <summary>
+        /// 语言文件中该控件的文字，没有时为原来的文字
+        /// </summary>
+        private static string TextOf(Dictionary<string, string> texts, string name, string text)
         {
             string s;
             if (name != "" && texts.TryGetValue(Pub.Encode(name + ".Text"), out s) && s.Trim() != "")
             {
-                text = s;
+                return s;
             }
+            return text;
         }
 
         private void Execute(Dictionary<string, string> texts, Control c)
         {
-            string text = c.Text;
-            SetText(texts, c.Name, ref text);
-            c.Text = text;
+            c.Text = TextOf(texts, c.Name, c.Text);
             if (c is ToolStrip) Execute(texts, ((ToolStrip)c).Items);
             if (c.ContextMenuStrip != null) Execute(texts, c.ContextMenuStrip.Items);
             foreach (Control child in c.Controls)
@@ -60,9 +62,7 @@ namespace VELLAVO.Class
         {
             foreach (ToolStripItem item in items)
             {
-                string text = item.Text;
-                SetText(texts, item.Name, ref text);
-                item.Text = text;
+                item.Text = TextOf(texts, item.Name, item.Text);
                 if (item is ToolStripDropDownItem) Execute(texts, ((ToolStripDropDownItem)item).DropDownItems);
             }
         }
