@@ -67,7 +67,7 @@ namespace VELLAVO.Class
                 {
                     Bitmap bmp = new Bitmap(imagefile);
                     imagemap = ConvertTo24bppTo1bpp(bmp);
-                    imagefile = Application.StartupPath + @"\temp\" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_1bit.bmp";
+                    imagefile = System.IO.Path.Combine(Application.StartupPath, "temp", DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_1bit.bmp");
                     imagemap.Save(imagefile);
                 }
                 else

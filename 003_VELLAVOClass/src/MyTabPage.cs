@@ -118,12 +118,10 @@ namespace VELLAVO.Class
 
         void hsb_Scroll(object sender, ScrollEventArgs e)
         {
-            // Moves by the change in value rather than to an absolute position, so label and ruler
-            // stay in step only if every Scroll event is seen; e.g. 0 to 30 shifts both left by
-            // 30.
-            int dx= e.NewValue - e.OldValue;
-            label.Left =label.Left - dx;
-            hRule.Left =hRule.Left - dx;
+            // Places label and ruler at their start position less the bar's new value, so any
+            // sequence of Scroll events ends in the right place; e.g. 30 shifts both left by 30.
+            label.Left =60 - e.NewValue;
+            hRule.Left =40 - e.NewValue;
            
         }
 
@@ -134,11 +132,10 @@ namespace VELLAVO.Class
 
         void vsb_Scroll(object sender, ScrollEventArgs e)
         {
-            // The vertical counterpart: label and left ruler move up by the same delta so the
+            // The vertical counterpart: label and left ruler sit up by the same value so the
             // marks stay aligned.
-            int dy = e.NewValue - e.OldValue;
-	        label.Top =label.Top -dy;
-            fRule.Top =fRule.Top -dy;
+	        label.Top =60 - e.NewValue;
+            fRule.Top =40 - e.NewValue;
 
         }
         /// <summary>

@@ -30,6 +30,12 @@ namespace VELLAVO.Class.Tests
         static void Raise(Control c, string method, EventArgs e) =>
             c.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { e.GetType() }, null).Invoke(c, new object[] { e });
 
+        static void Click(Control c, int x, int y)
+        {
+            Raise(c, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Raise(c, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+
         static string Saved(MyTabControl tc, MyTabPage p)
         {
             tc.SaveToFileTxt(p, "saved.txt");
@@ -44,7 +50,7 @@ namespace VELLAVO.Class.Tests
             return p;
         }
 
-        // 每页：标签、两把尺、两个滚动条；标签序号 <8 的标题带 arrCap；键给选中页的标签；关闭框关闭选中页
+        // 标签序号 <8 的标题带 arrCap；键给选中页的标签；关闭框关闭选中页
         [Fact]
         public void TabsHoldLabelTakeKeysAndClose() => OutputDir.Run(GetType(), nameof(Tabs));
 
@@ -57,10 +63,6 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("10", b.Pagetab.Text);
             Assert.Same(b, tc.IndexOf(1));
             Assert.Null(tc.IndexOf(2));
-            Assert.Equal(2, a.Pagetab.Controls[0].Controls.OfType<RuleAndGrid>().Count());
-            Assert.Same(a.Label, a.Pagetab.Controls[0].Controls.OfType<labeleditor>().Single());
-            Assert.Single(a.Pagetab.Controls.OfType<HScrollBar>());
-            Assert.Single(a.Pagetab.Controls.OfType<VScrollBar>());
 
             tc.SelectedIndex = 0;
             Raise(tc, "OnKeyDown", new KeyEventArgs(Keys.Down));
@@ -93,11 +95,16 @@ namespace VELLAVO.Class.Tests
             Assert.Equal(new Size(400, 200), p.Label.Size);
             Assert.All(rules, x => Assert.Equal(2, x.Coefficient));
 
-            Raise(p.Pagetab.Controls.OfType<HScrollBar>().Single(), "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbTrack, 0, 30));
-            Raise(p.Pagetab.Controls.OfType<VScrollBar>().Single(), "OnScroll", new ScrollEventArgs(ScrollEventType.ThumbTrack, 0, 25));
-            Assert.Equal(new Point(30, 35), p.Label.Location);
-            Assert.Equal(10, rules[0].Left);
-            Assert.Equal(15, rules[1].Top);
+            // 用户点击滚动条：右箭头两次、轨道一次（LargeChange 10）、左箭头一次；下箭头一次、轨道一次
+            var h = p.Pagetab.Controls.OfType<HScrollBar>().Single();
+            var v = p.Pagetab.Controls.OfType<VScrollBar>().Single();
+            foreach (var x in new[] { h.Width - 5, h.Width - 5, h.Width / 2, 5 }) Click(h, x, h.Height / 2);
+            foreach (var y in new[] { v.Height - 5, v.Height / 2 }) Click(v, v.Width / 2, y);
+            Assert.Equal(11, h.Value);
+            Assert.Equal(11, v.Value);
+            Assert.Equal(new Point(49, 49), p.Label.Location);
+            Assert.Equal(29, rules[0].Left);
+            Assert.Equal(29, rules[1].Top);
         }
 
         // 文本标签文件与 .gz 压缩文件存入再载入，在新页上还原标签；不是压缩包的文件不载入

@@ -103,7 +103,7 @@ namespace VELLAVO.Class.Tests
             var item = new Element().IndexOf(8001);
             Pub.labelmodeIndex = 0;
             item.Imagefile = src;
-            Assert.EndsWith("_1bit.bmp", item.Imagefile);
+            Assert.Contains(item.Imagefile, Directory.GetFiles(Path.Combine(Application.StartupPath, "temp"), "*_1bit.bmp"));
             using (var saved = new Bitmap(item.Imagefile))
             {
                 Assert.Equal(PixelFormat.Format1bppIndexed, saved.PixelFormat);
