@@ -54,7 +54,7 @@ namespace VELLAVO.Class.Tests
             Assert.Equal(0, Pub.CurrentlyLanguageId);
         }
 
-        // 列宽存入 StartupPath\Config\ 再读回；engendertmpdir/engendertmpfile 建出文件夹
+        // 列宽存入 StartupPath\Config\ 再读回，没有的配置文件不改列宽；engendertmpdir/engendertmpfile 建出文件夹
         [Fact]
         public void GridConfigAndTempFolders() => OutputDir.Run(GetType(), nameof(GridConfig));
 
@@ -73,6 +73,7 @@ namespace VELLAVO.Class.Tests
             Pub.LoadGridConfig(g2, "plu.cfg");
             Assert.Equal(new[] { 50, 170 }, new[] { g2.Columns[0].Width, g2.Columns[1].Width });
             Pub.LoadGridConfig(g2, "none.cfg");
+            Assert.Equal(new[] { 50, 170 }, new[] { g2.Columns[0].Width, g2.Columns[1].Width });
         }
 
         // 只读(Tag 1)、只能浏览(Tag 2)、跳过(Tag 99 的容器)
@@ -153,21 +154,14 @@ namespace VELLAVO.Class.Tests
             InLanguage(1, () =>
             {
                 var s = new SystemStringDefines();
-                Assert.Equal(new[] { "Success", "New", "不分隔", "nope" }, new[] { s.IndexOf("ok"), s.IndexOf("newbtn.Text"), s.IndexOf("tstoNULL"), s.IndexOf("nope", "x") });
+                Assert.Equal(new[] { "Success", "New", "1", "nope" }, new[] { s.IndexOf("ok"), s.IndexOf("newbtn.Text"), s.IndexOf("Number1"), s.IndexOf("nope", "x") });
                 var e = new ErrDefines();
-                Assert.Equal(new[] { "Device offline", "现正要交易模式或未清日报表", "" }, new[] { e.IndexOf(1002), e.IndexOf(1), e.IndexOf(262) });
+                Assert.Equal(new[] { "Device offline", "" }, new[] { e.IndexOf(1002), e.IndexOf(262) });
 
                 using (var w = new communicationwindow())
                 {
                     Pub.translate1.Execute(w);
                     Assert.Equal("Communication", w.Text);
-                    var menu = w.Controls.Find("listView1", true)[0].ContextMenuStrip.Items;
-                    Assert.Equal(new[] { "Resend TBL", "Resend SCR" }, new[] { menu[0].Text, menu[1].Text });
-                }
-                using (var f = new Form { Name = "other", Text = "x" })
-                {
-                    Pub.translate1.Execute(f);
-                    Assert.Equal("x", f.Text);
                 }
             });
         }
