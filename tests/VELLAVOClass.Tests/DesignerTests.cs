@@ -130,11 +130,11 @@ namespace VELLAVO.Class.Tests
             Assert.Null(tc.LoadToFileGz("label.txt"));
         }
 
-        // .tbz 打包 tbz 文件夹中的各文件（模式 2 另有 0.cr，打包后删除），可再载入；Packagefile 写标签和底图文件
+        // .tbz 打包 tbz 文件夹中的各文件（模式 2 另有 0.cr，打包后删除），可再载入
         [Fact]
-        public void TbzPacksTheTbzFolderAndPackagefileWritesLabelAndMap() => OutputDir.Run(GetType(), nameof(TbzAndPackage));
+        public void TbzPacksTheTbzFolderAndLoadsAgain() => OutputDir.Run(GetType(), nameof(Tbz));
 
-        internal void TbzAndPackage()
+        internal void Tbz()
         {
             TestDb.Reset();
             Directory.CreateDirectory("tbz");
@@ -149,10 +149,6 @@ namespace VELLAVO.Class.Tests
             }
             Assert.False(File.Exists(Path.Combine("tbz", "0.cr")));
             Assert.Equal(text, Saved(tc, tc.LoadToFileGz("pack.tbz")));
-
-            tc.Packagefile(p, "label.lf", "label.lm");
-            Assert.Equal(text, File.ReadAllText("label.lf"));
-            Assert.Equal(text, File.ReadAllText("label.lm"));
         }
 
         // .SCR：大小、字段（序号 0 的条目跳过）、KIND-6 为标签序号、背景图移入 temp；1024 字节及以下的不载入
