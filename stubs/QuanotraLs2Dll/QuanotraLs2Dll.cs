@@ -6,8 +6,9 @@
 // - A download copies the file into the scale's folder under its data kind (PLUData, Hotkey, LabelFormat1 ...);
 //   an upload copies that file back and fails when the scale holds none.
 // - Transfers run in the calling thread as a transfer would report them: bkOnprogress per block, then
-//   bkOncomplete(true). A failed one calls bkOnerror, then bkOncomplete(false), and returns false. Error ids:
-//   1 no such scale, 2 the scale holds no such data, 3 cancelled, 4 the local file can't be read or written.
+//   bkOncomplete(true). A failed one calls bkOnerror, then bkOncomplete(false), and returns false. Error ids
+//   (codes of the library's ErrDefines): 1002 no such scale (device offline), 19 the scale holds no such data
+//   (data error), 256 cancelled (communication failed), 22 the local file can't be read or written (write failed).
 // - The address calls (QuanotraSDK_*) take the IPv4 address as a number (first byte highest); a scale answers
 //   ProtocolType 2 and the DefaultProtocol written in the file "DefaultProtocol" of its folder (0 without it).
 using System;
@@ -34,7 +35,7 @@ namespace VELLAVO.Class
     {
         public enum tcmdname { COPRING, D_DownCheckScale, U_uploadLabelBakMapData, U_uploadLabelScrData }
 
-        private const int ERR_NOSCALE = 1, ERR_NODATA = 2, ERR_CANCEL = 3, ERR_FILE = 4;
+        private const int ERR_NOSCALE = 1002, ERR_NODATA = 19, ERR_CANCEL = 256, ERR_FILE = 22;
 
         private class device
         {

@@ -110,16 +110,16 @@ namespace VELLAVO.Class.Tests
 
             Assert.False(item.UploadHotkey(Path.Combine(dir, "hotkey")));
             Assert.False(File.Exists(Path.Combine(dir, "hotkey")));
-            Assert.Equal((2, devicestatusoption.dtoFail), (item.ErrorId, item.Status));
+            Assert.Equal((19, devicestatusoption.dtoFail), (item.ErrorId, item.Status));
 
             uint unknown = silent.Handle + 1000;
             Assert.Null(d.SetProgress(unknown, 1, 2));
             Assert.Null(d.SetError(unknown, 3));
             Assert.Null(d.Setstatus(unknown, true));
-            Assert.Equal((0, 0, 2, devicestatusoption.dtoFail), (item.Position, item.Max, item.ErrorId, item.Status));
+            Assert.Equal((0, 0, 19, devicestatusoption.dtoFail), (item.Position, item.Max, item.ErrorId, item.Status));
 
             Assert.False(silent.Connection());
-            Assert.Equal((1, devicestatusoption.dtoFail), (silent.ErrorId, silent.Status));
+            Assert.Equal((1002, devicestatusoption.dtoFail), (silent.ErrorId, silent.Status));
             Assert.Equal(0, d.UseCnt);
         }
 
