@@ -193,17 +193,19 @@ namespace VELLAVO.Class
         }
 
         /// <summary>
-        /// 传送结束：成功的上传命令把得到的文件排入同步队列
+        /// 传送结束：成功的上传命令先把得到的文件排入同步队列，再改状态，
+        /// 以免其间既无任务在使用中、队列又空，窗口就此关闭
         /// </summary>
         private void Setstatus(uint handle, bool ok)
         {
             devicesitem item;
-            lock (items) item = items.Setstatus(handle, ok);
+            lock (items) item = items.IndexOf(handle);
             if (item == null) return;
             if (ok && item.Command.ToString().StartsWith("U_"))
             {
                 syncitems1.AddItem(item.Command, item.Transactfile1);
             }
+            lock (items) items.Setstatus(handle, ok);
             if (Oncomplete != null) Oncomplete(item, true);
         }
         #endregion

@@ -64,7 +64,23 @@ namespace VELLAVO.Class.Tests
             Assert.Equal(1, new DbClass().DataLayer1.ExecuteDataTable("SELECT * FROM PLU WHERE PLUNO = 7").Rows.Count);
         }
 
-        // 不应答的秤和没有该数据的秤：行变红、显示 SDK 所报错误的文字，窗口不自行关闭；
+        // 上传的文件先排入同步队列再改状态：任务一旦可以关闭（窗口的计时器就此关窗），数据已在数据库里
+        [Fact]
+        public void UploadIsInTheDatabaseOnceTheTasksCanClose() => OutputDir.Run(GetType(), nameof(CanClose));
+
+        internal void CanClose()
+        {
+            TestDb.Reset();
+            string scales = Scales("s1");
+            File.WriteAllText(Path.Combine(scales, "s1", "LabelScrData"), "INSERT INTO PLU (PLUNO) VALUES (8)");
+            var task = new DevicesTaskManager();
+            task.execute(new devices { Scale("s1", tcmdname.U_uploadLabelScrData, Path.Combine(scales, "scr.txt")) });
+            var limit = DateTime.Now.AddSeconds(10);
+            while (!task.IsCanClose && DateTime.Now < limit) { }
+            Assert.Equal(1, new DbClass().DataLayer1.ExecuteDataTable("SELECT * FROM PLU WHERE PLUNO = 8").Rows.Count);
+        }
+
+        // 不应答的秤和没有该数据的秤：行变红、显示 SDK 所报错误的文字（设备离线、错误数据），窗口不自行关闭；
         // 秤上线后“重传TBL”把它再跑一次（上传标签底图数据），新行在上
         [Fact]
         public void FailedScalesKeepTheWindowOpenAndResendRunsOneAgain() => OutputDir.Run(GetType(), nameof(FailAndResend));
@@ -110,7 +126,7 @@ namespace VELLAVO.Class.Tests
 
             Assert.True(held);
             string[] err = errors.Split(',');
-            Assert.NotEqual(err[0], err[1]);
+            Assert.Equal(new[] { "设备离线", "错误数据" }, err);
             Assert.Equal(new[] {
                 "1#s1|" + Text("Fail") + "|0/0|s1|s1|" + err[0] + "|Red",
                 "1#s2|" + Text("Fail") + "|0/0|s2|s2|" + err[1] + "|Red" }, failed);
