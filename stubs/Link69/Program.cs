@@ -29,9 +29,9 @@ namespace Link69
             plus = data["Plus"].Cast<JObject>().ToList();
 
             var listener = new HttpListener();
-            listener.Prefixes.Add($"http://127.0.0.1:{args[0]}/");
+            listener.Prefixes.Add($"http://*:{args[0]}/");
             listener.Start();
-            Console.WriteLine($"Link69 stand-in listening on http://127.0.0.1:{args[0]}/");
+            Console.WriteLine($"Link69 stand-in listening on port {args[0]}, all interfaces");
             while (true)
             {
                 var context = listener.GetContext();
