@@ -95,7 +95,7 @@ namespace gateway
             rowsStyle.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(255)))), ((int)(((byte)(192)))));
             rowsStyle.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
             this.dgvGateway.RowsDefaultCellStyle = rowsStyle;
-            this.dgvGateway.RowTemplate.Height = 24;
+            this.dgvGateway.RowTemplate.Height = 40;
             this.dgvGateway.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
             this.dgvGateway.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
             this.dgvGateway.Size = new System.Drawing.Size(635, 651);
