@@ -122,10 +122,11 @@ namespace VELLAVO.Class
         }
 
         /// <summary>
-        /// 任务从排入起即为使用中；重传时清除上一次的错误
+        /// 任务从排入起即为使用中（open 把状态清空，所以在此之前）；重传时清除上一次的错误
         /// </summary>
         private void start(devicesitem item)
         {
+            item.open(bkprogress, bkerror, bkcomplete);
             item.Status = devicestatusoption.dtoUseing;
             item.ErrorId = 0;
             Thread trd = new Thread(new ParameterizedThreadStart(run));
@@ -145,8 +146,6 @@ namespace VELLAVO.Class
         {
             devicesitem item = (devicesitem)o;
             if (OnRefresh != null) OnRefresh(item, EventArgs.Empty);
-            item.open(bkprogress, bkerror, bkcomplete);
-            item.Status = devicestatusoption.dtoUseing;
             bool rst = false;
             try
             {
