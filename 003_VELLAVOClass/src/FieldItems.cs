@@ -151,11 +151,11 @@ namespace VELLAVO.Class
                 case DataTypeOption.dtoExcel:
                     {
                         //操作数据库
-                        db1.PostRows("delete from PLU");
-                        db1.PostRows("delete from Ingredients");
-                        db1.PostRows("delete from SaleMessage");
-
                         db1.DataLayer1.BeginTransaction();
+                        db1.PostRow("delete from PLU");
+                        db1.PostRow("delete from Ingredients");
+                        db1.PostRow("delete from SaleMessage");
+
                         try
                         {
 
@@ -218,11 +218,11 @@ namespace VELLAVO.Class
                         string stmp = srold.ReadToEnd();
                         string[] vals = stmp.Split('\r');
 
-                        db1.PostRows("delete from PLU");
-                        db1.PostRows("delete from Ingredients");
-                        db1.PostRows("delete from SaleMessage");
-
                         db1.DataLayer1.BeginTransaction();
+                        db1.PostRow("delete from PLU");
+                        db1.PostRow("delete from Ingredients");
+                        db1.PostRow("delete from SaleMessage");
+
                         try
                         {
                             UnitWeightItems unitweight = new UnitWeightItems();

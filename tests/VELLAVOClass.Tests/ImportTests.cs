@@ -100,7 +100,7 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("12|Old apple|12.5", Import(f, "import.TXP", line("12", "Old apple", "1250") + line("13", "Old pear", "320"), "pluno,name,unitprice"));
         }
 
-        // 导入中出错：显示出错的行，已导入的行回滚
+        // 导入中出错：显示出错的行，已导入的行回滚，导入前已有的行还在
         [Fact]
         public void AnErrorDuringTheImportRollsItBack() => OutputDir.Run(GetType(), nameof(ErrorBody));
 
@@ -108,12 +108,13 @@ namespace VELLAVO.Class.Tests
         {
             TestDb.Reset();
             Map(1, R("pluno", 1, "System.Int64"));
+            new DbClass().PostRows("insert into PLU (PLUNO) values (5)");
             var f = new FieldItems { SplitterChar = ';' };
             f.LoadDb(1);
             f.OnPosition += (int p, int n, ref bool c) => { if (p == 2) throw new IOException("stop"); };
             string shown = null;
             AnswerMessageBox(DialogResult.OK, text => shown = text);
-            Assert.Equal("", Import(f, "error.txt", "1;\r\n2;\r\n", "pluno"));
+            Assert.Equal("5", Import(f, "error.txt", "1;\r\n2;\r\n", "pluno"));
             Assert.Equal("[1]stop", shown);
         }
 
