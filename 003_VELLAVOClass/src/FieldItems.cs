@@ -216,7 +216,7 @@ namespace VELLAVO.Class
 
                         bCanel = false;
                         string stmp = srold.ReadToEnd();
-                        string[] vals = stmp.Split('\r');
+                        string[] vals = stmp.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
                         db1.DataLayer1.BeginTransaction();
                         db1.PostRow("delete from PLU");
@@ -232,7 +232,7 @@ namespace VELLAVO.Class
                             {
                                 bi = rows;
                                 string val = vals[rows];
-                                if (val.IndexOf('\n') >= 0) val = val.Substring(val.IndexOf('\n') + 1, val.Length - 1);
+                                if (val.IndexOf('\n') >= 0) val = val.Substring(val.IndexOf('\n') + 1);
                                 if (val == "") continue;
 
                                    
@@ -415,7 +415,7 @@ namespace VELLAVO.Class
 
                 if (item.ExteriorFieldIndex > 0)
                 {
-                    if (item.ExteriorFieldIndex < vals.Length)
+                    if (item.ExteriorFieldIndex <= vals.Length)
                     {
                         string val1 = vals[item.ExteriorFieldIndex - 1];
                         if (val1.Trim() != "" || item.FieldValue!="0")
