@@ -466,7 +466,7 @@ namespace VELLAVO.Class
                         for (int j = 0; j < grid.ColumnCount; j++)
                         {
 
-                            if (grid.Columns[j].Visible) txtline += grid.Rows[i].Cells[j].Value.ToString() + '\t';
+                            if (grid.Columns[j].Visible) txtline += Convert.ToString(grid.Rows[i].Cells[j].Value) + '\t';
                         }
                         if (txtline.Length > 0)
                             txtline = txtline.Substring(0, txtline.Length - 1);

@@ -116,6 +116,9 @@ namespace VELLAVO.Class.Tests
             Assert.Equal(new[] { "1\tapple", "2\tpear" }, File.ReadAllLines(txt));
             Assert.True(Pub.SaveText(Path.Combine(Dir, "grid.xls"), g));
             Assert.Equal(new[] { "PLUNO\tName", "1\tapple", "2\tpear" }, File.ReadAllLines(Path.Combine(Dir, "grid.xls")));
+            g.Rows.Add("3");   // 空的单元格存为空
+            Assert.True(Pub.SaveText(txt, g));
+            Assert.Equal(new[] { "1\tapple", "2\tpear", "3\t" }, File.ReadAllLines(txt));
 
             TestDb.Reset();
             new DbClass().PostRows("insert into PLU (PLUNO, Name) values (7, 'apple'), (8, 'pear')");
