@@ -222,7 +222,7 @@ namespace VELLAVO.Class
                 //当前路径
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                int includestation =Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", ""));
+                int includestation =Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", "0"));
 
                 return includestation;
             }

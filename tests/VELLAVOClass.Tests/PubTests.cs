@@ -39,6 +39,7 @@ namespace VELLAVO.Class.Tests
         {
             Assert.Equal("Label", Pub.ProjectName);
             Assert.Equal(0, Pub.IncludeStation);
+            InLanguage(0, () => { File.WriteAllText(Path.Combine(Dir, "system.ini"), "[default]\r\nProject=Label\r\n"); Assert.Equal(0, Pub.IncludeStation); });   // 没有 IncludeStation 项时为 0（不启动）
             Assert.Equal(0, Pub.CurrentlyLanguageId);
             Assert.EndsWith("chinese.ini", Pub.CurrentlyLanguage);
             Assert.Equal("成功", Pub.systemstringdefine1.IndexOf("OK"));
