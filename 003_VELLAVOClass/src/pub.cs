@@ -185,7 +185,7 @@ namespace VELLAVO.Class
                     while ((sLineData = reader.ReadLine()) != null)
                     {
                         string[] sArray = sLineData.Split(',');
-                        g.Columns[sArray[0].ToString()].Width = Convert.ToInt32(sArray[1].ToString());
+                        if (g.Columns.Contains(sArray[0].ToString())) g.Columns[sArray[0].ToString()].Width = Convert.ToInt32(sArray[1].ToString());
                     }
                 }
             }
