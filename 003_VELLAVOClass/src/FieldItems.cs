@@ -345,7 +345,7 @@ namespace VELLAVO.Class
                 byte[] fByte = new byte[fLen];
                 for (int fi = 0; fi < fLen; fi++)
                 {
-                    fByte[fi] = valbyte[ci + fi];
+                    fByte[fi] = ci + fi < valbyte.Length ? valbyte[ci + fi] : (byte)' ';
                 }
                 ci = ci + fLen;
                 tmp = Encoding.Default.GetString(fByte).Trim();
@@ -851,8 +851,12 @@ namespace VELLAVO.Class
                 OleDbDataAdapter adapter = new OleDbDataAdapter(sqlquery, _conn);
 
                 DataSet ds = new DataSet();
+                try{
                 adapter.Fill(ds, sheettable);
+                }finally
+                {
                 _conn.Close();
+                }
                 return ds;
             }
             catch (Exception e)
