@@ -420,7 +420,7 @@ namespace VELLAVO.Class
                         string val1 = vals[item.ExteriorFieldIndex - 1];
                         if (val1.Trim() != "" || item.FieldValue!="0")
                         {
-                            item.FieldValue = val1;
+                            item.FieldValue = val1.Trim() == "" && item.FieldType.Trim() != "System.String" ? "0" : val1;
                         }
                     }
                 }

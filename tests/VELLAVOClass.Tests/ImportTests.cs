@@ -84,10 +84,11 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("1|1|10|sugar salt", db.GetStr("select concat_ws('|',llfcode,line,totallen,msg) from Ingredients order by llfcode"));
             Assert.Equal("1|1|11|Fresh today", db.GetStr("select concat_ws('|',llfcode,lines,totallen,caption) from SaleMessage order by llfcode"));
 
-            // 只以换行分行、末列后没有分隔符的文件：各行照样导入，末列也取到
+            // 只以换行分行、末列后没有分隔符的文件：各行照样导入，末列也取到；空的数值列为 0
             f.LoadDb(1);
-            Assert.Equal("3|Plum|1|4|2025-03-07 08:05:00", Import(f, "import.txt", "PLU;Name;Price;Unit;Ingredients;Message\n3;Plum;1.00;4;water;Ripe\n"));
-            Assert.Equal("3|1|4|Ripe", db.GetStr("select concat_ws('|',llfcode,lines,totallen,caption) from SaleMessage"));
+            Assert.Equal("3|Plum|1|4|2025-03-07 08:05:00 / 4|Kiwi|0|0|2025-03-07 08:05:00", Import(f, "import.txt",
+                "PLU;Name;Price;Unit;Ingredients;Message\n3;Plum;1.00;4;water;Ripe\n4;Kiwi;;;x;y\n"));
+            Assert.Equal("3|1|4|Ripe", db.GetStr("select concat_ws('|',llfcode,lines,totallen,caption) from SaleMessage order by llfcode"));
         }
 
         // .TXP：旧格式定宽记录，价格以分计；OnPosition 取消后停止导入，已导入的行保留
