@@ -462,6 +462,7 @@ namespace VELLAVO.Class
                     }
                     for (int i = 0; i < grid.RowCount; i++)
                     {
+                        if (grid.Rows[i].IsNewRow) continue;
                         txtline = "";
                         for (int j = 0; j < grid.ColumnCount; j++)
                         {

@@ -108,7 +108,7 @@ namespace VELLAVO.Class.Tests
 
         internal void SaveText()
         {
-            var g = new DataGridView { AllowUserToAddRows = false };
+            var g = new DataGridView();   // 含新行占位
             g.Columns.Add("no", "No"); g.Columns.Add("name", "Name"); g.Columns.Add("memo", "Memo");
             g.Columns[0].DataPropertyName = "PLUNO"; g.Columns[1].DataPropertyName = "Name"; g.Columns[2].Visible = false;
             g.Rows.Add(1, "apple", "x"); g.Rows.Add(2, "pear", "y");
