@@ -151,11 +151,11 @@ namespace VELLAVO.Class
                 case DataTypeOption.dtoExcel:
                     {
                         //操作数据库
-                        db1.PostRows("delete from PLU");
-                        db1.PostRows("delete from Ingredients");
-                        db1.PostRows("delete from SaleMessage");
-
                         db1.DataLayer1.BeginTransaction();
+                        db1.PostRow("delete from PLU");
+                        db1.PostRow("delete from Ingredients");
+                        db1.PostRow("delete from SaleMessage");
+
                         try
                         {
 
@@ -216,13 +216,13 @@ namespace VELLAVO.Class
 
                         bCanel = false;
                         string stmp = srold.ReadToEnd();
-                        string[] vals = stmp.Split('\r');
-
-                        db1.PostRows("delete from PLU");
-                        db1.PostRows("delete from Ingredients");
-                        db1.PostRows("delete from SaleMessage");
+                        string[] vals = stmp.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
                         db1.DataLayer1.BeginTransaction();
+                        db1.PostRow("delete from PLU");
+                        db1.PostRow("delete from Ingredients");
+                        db1.PostRow("delete from SaleMessage");
+
                         try
                         {
                             UnitWeightItems unitweight = new UnitWeightItems();
@@ -232,7 +232,7 @@ namespace VELLAVO.Class
                             {
                                 bi = rows;
                                 string val = vals[rows];
-                                if (val.IndexOf('\n') >= 0) val = val.Substring(val.IndexOf('\n') + 1, val.Length - 1);
+                                if (val.IndexOf('\n') >= 0) val = val.Substring(val.IndexOf('\n') + 1);
                                 if (val == "") continue;
 
                                    
@@ -345,7 +345,7 @@ namespace VELLAVO.Class
                 byte[] fByte = new byte[fLen];
                 for (int fi = 0; fi < fLen; fi++)
                 {
-                    fByte[fi] = valbyte[ci + fi];
+                    fByte[fi] = ci + fi < valbyte.Length ? valbyte[ci + fi] : (byte)' ';
                 }
                 ci = ci + fLen;
                 tmp = Encoding.Default.GetString(fByte).Trim();
@@ -415,12 +415,12 @@ namespace VELLAVO.Class
 
                 if (item.ExteriorFieldIndex > 0)
                 {
-                    if (item.ExteriorFieldIndex < vals.Length)
+                    if (item.ExteriorFieldIndex <= vals.Length)
                     {
                         string val1 = vals[item.ExteriorFieldIndex - 1];
                         if (val1.Trim() != "" || item.FieldValue!="0")
                         {
-                            item.FieldValue = val1;
+                            item.FieldValue = val1.Trim() == "" && item.FieldType.Trim() != "System.String" ? "0" : val1;
                         }
                     }
                 }
@@ -851,8 +851,12 @@ namespace VELLAVO.Class
                 OleDbDataAdapter adapter = new OleDbDataAdapter(sqlquery, _conn);
 
                 DataSet ds = new DataSet();
+                try{
                 adapter.Fill(ds, sheettable);
+                }finally
+                {
                 _conn.Close();
+                }
                 return ds;
             }
             catch (Exception e)

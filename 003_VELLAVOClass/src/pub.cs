@@ -185,7 +185,7 @@ namespace VELLAVO.Class
                     while ((sLineData = reader.ReadLine()) != null)
                     {
                         string[] sArray = sLineData.Split(',');
-                        g.Columns[sArray[0].ToString()].Width = Convert.ToInt32(sArray[1].ToString());
+                        if (g.Columns.Contains(sArray[0].ToString())) g.Columns[sArray[0].ToString()].Width = Convert.ToInt32(sArray[1].ToString());
                     }
                 }
             }
@@ -222,7 +222,7 @@ namespace VELLAVO.Class
                 //当前路径
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                int includestation =Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", ""));
+                int includestation =Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", "0"));
 
                 return includestation;
             }
@@ -462,11 +462,12 @@ namespace VELLAVO.Class
                     }
                     for (int i = 0; i < grid.RowCount; i++)
                     {
+                        if (grid.Rows[i].IsNewRow) continue;
                         txtline = "";
                         for (int j = 0; j < grid.ColumnCount; j++)
                         {
 
-                            if (grid.Columns[j].Visible) txtline += grid.Rows[i].Cells[j].Value.ToString() + '\t';
+                            if (grid.Columns[j].Visible) txtline += Convert.ToString(grid.Rows[i].Cells[j].Value) + '\t';
                         }
                         if (txtline.Length > 0)
                             txtline = txtline.Substring(0, txtline.Length - 1);

@@ -83,6 +83,12 @@ namespace VELLAVO.Class.Tests
             var db = new DbClass();
             Assert.Equal("1|1|10|sugar salt", db.GetStr("select concat_ws('|',llfcode,line,totallen,msg) from Ingredients order by llfcode"));
             Assert.Equal("1|1|11|Fresh today", db.GetStr("select concat_ws('|',llfcode,lines,totallen,caption) from SaleMessage order by llfcode"));
+
+            // 只以换行分行、末列后没有分隔符的文件：各行照样导入，末列也取到；空的数值列为 0
+            f.LoadDb(1);
+            Assert.Equal("3|Plum|1|4|2025-03-07 08:05:00 / 4|Kiwi|0|0|2025-03-07 08:05:00", Import(f, "import.txt",
+                "PLU;Name;Price;Unit;Ingredients;Message\n3;Plum;1.00;4;water;Ripe\n4;Kiwi;;;x;y\n"));
+            Assert.Equal("3|1|4|Ripe", db.GetStr("select concat_ws('|',llfcode,lines,totallen,caption) from SaleMessage order by llfcode"));
         }
 
         // .TXP：旧格式定宽记录，价格以分计；OnPosition 取消后停止导入，已导入的行保留
@@ -100,7 +106,7 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("12|Old apple|12.5", Import(f, "import.TXP", line("12", "Old apple", "1250") + line("13", "Old pear", "320"), "pluno,name,unitprice"));
         }
 
-        // 导入中出错：显示出错的行，已导入的行回滚
+        // 导入中出错：显示出错的行，已导入的行回滚，导入前已有的行还在
         [Fact]
         public void AnErrorDuringTheImportRollsItBack() => OutputDir.Run(GetType(), nameof(ErrorBody));
 
@@ -108,12 +114,13 @@ namespace VELLAVO.Class.Tests
         {
             TestDb.Reset();
             Map(1, R("pluno", 1, "System.Int64"));
+            new DbClass().PostRows("insert into PLU (PLUNO) values (5)");
             var f = new FieldItems { SplitterChar = ';' };
             f.LoadDb(1);
             f.OnPosition += (int p, int n, ref bool c) => { if (p == 2) throw new IOException("stop"); };
             string shown = null;
             AnswerMessageBox(DialogResult.OK, text => shown = text);
-            Assert.Equal("", Import(f, "error.txt", "1;\r\n2;\r\n", "pluno"));
+            Assert.Equal("5", Import(f, "error.txt", "1;\r\n2;\r\n", "pluno"));
             Assert.Equal("[1]stop", shown);
         }
 

@@ -39,6 +39,7 @@ namespace VELLAVO.Class.Tests
         {
             Assert.Equal("Label", Pub.ProjectName);
             Assert.Equal(0, Pub.IncludeStation);
+            InLanguage(0, () => { File.WriteAllText(Path.Combine(Dir, "system.ini"), "[default]\r\nProject=Label\r\n"); Assert.Equal(0, Pub.IncludeStation); });   // 没有 IncludeStation 项时为 0（不启动）
             Assert.Equal(0, Pub.CurrentlyLanguageId);
             Assert.EndsWith("chinese.ini", Pub.CurrentlyLanguage);
             Assert.Equal("成功", Pub.systemstringdefine1.IndexOf("OK"));
@@ -107,7 +108,7 @@ namespace VELLAVO.Class.Tests
 
         internal void SaveText()
         {
-            var g = new DataGridView { AllowUserToAddRows = false };
+            var g = new DataGridView();   // 含新行占位
             g.Columns.Add("no", "No"); g.Columns.Add("name", "Name"); g.Columns.Add("memo", "Memo");
             g.Columns[0].DataPropertyName = "PLUNO"; g.Columns[1].DataPropertyName = "Name"; g.Columns[2].Visible = false;
             g.Rows.Add(1, "apple", "x"); g.Rows.Add(2, "pear", "y");
@@ -116,6 +117,9 @@ namespace VELLAVO.Class.Tests
             Assert.Equal(new[] { "1\tapple", "2\tpear" }, File.ReadAllLines(txt));
             Assert.True(Pub.SaveText(Path.Combine(Dir, "grid.xls"), g));
             Assert.Equal(new[] { "PLUNO\tName", "1\tapple", "2\tpear" }, File.ReadAllLines(Path.Combine(Dir, "grid.xls")));
+            g.Rows.Add("3");   // 空的单元格存为空
+            Assert.True(Pub.SaveText(txt, g));
+            Assert.Equal(new[] { "1\tapple", "2\tpear", "3\t" }, File.ReadAllLines(txt));
 
             TestDb.Reset();
             new DbClass().PostRows("insert into PLU (PLUNO, Name) values (7, 'apple'), (8, 'pear')");
