@@ -245,8 +245,7 @@ namespace VELLAVO.Class
                 DataRow dr = ds.Tables[0].Rows[i];
                 string MachineId = dr["machineid"].ToString();
                 string host = dr["host"].ToString();
-                // A null port or baud rate becomes 0. A null state throws, because Convert.ToInt32
-                // gets an empty string.
+                // A null port, baud rate or state becomes 0.
                 int port = 0;
                 if (dr["port"] != DBNull.Value)
                 {
@@ -271,7 +270,11 @@ namespace VELLAVO.Class
 
                 string deviceID = dr["deviceID"].ToString();
 
-                int state = Convert.ToInt32(dr["state"].ToString(), 10);
+                int state = 0;
+                if (dr["state"] != DBNull.Value)
+                {
+                    state = Convert.ToInt32(dr["state"].ToString(), 10);
+                }
 
                 int protocoltype = 0;
 

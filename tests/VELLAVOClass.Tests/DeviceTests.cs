@@ -31,9 +31,10 @@ namespace VELLAVO.Class.Tests
         {
             TestDb.Reset();
             Scales("COM3");
+            // 状态列可为空的库（加载时不用该值）
             using (var c = new NpgsqlConnection(TestDb.ConnectionString))
-            using (var cmd = new NpgsqlCommand("INSERT INTO MachineManger VALUES ('11','127.0.0.1',5002,115200,'COM1','UDP','a','d1',1,2), "
-                + "('12','',NULL,NULL,'COM3','com','b','d2',0,NULL), ('13','127.0.0.3',5003,9600,'','TCP','c','d3',0,1)", c))
+            using (var cmd = new NpgsqlCommand("ALTER TABLE MachineManger ALTER State DROP NOT NULL; INSERT INTO MachineManger VALUES ('11','127.0.0.1',5002,115200,'COM1','UDP','a','d1',1,2), "
+                + "('12','',NULL,NULL,'COM3','com','b','d2',NULL,NULL), ('13','127.0.0.3',5003,9600,'','TCP','c','d3',0,1)", c))
             {
                 c.Open();
                 cmd.ExecuteNonQuery();
