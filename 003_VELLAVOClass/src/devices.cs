@@ -51,14 +51,14 @@ namespace VELLAVO.Class
 
         /// <summary>
         /// Sets the flag first so a thread between polls exits on its own; Abort then interrupts a
-        /// thread that is sleeping. DevTrd is null for any item whose thread was never started.
+        /// thread that is sleeping. Items whose thread was never started (DevTrd null) are skipped.
         /// </summary>
         public void StopThread()
         {
             for (int i = 0; i < this.Count; i++)
             {
                 this[i].Terminate = true;
-                this[i].DevTrd.Abort();
+                if (this[i].DevTrd != null) this[i].DevTrd.Abort();
             }
         }
 
@@ -238,7 +238,8 @@ namespace VELLAVO.Class
         /// <param name="ds"></param>
         public void loadDevice(DataSet ds)
         {
-            // Replaces the whole list. Items removed here are not stopped first.
+            // Replaces the whole list. The poll threads of the items removed here are stopped first.
+            this.StopThread();
             this.Clear();
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {

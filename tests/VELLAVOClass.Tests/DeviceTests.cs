@@ -59,6 +59,10 @@ namespace VELLAVO.Class.Tests
             Assert.True(d.IndexOfPortName("COM3"));
             Assert.False(d.IndexOfPortName("COM1"));
             Assert.Equal(1, d.UseCnt);
+
+            // 重新加载先停下旧项的轮询线程
+            Pub.RefreshDevice();
+            Assert.True(udp.DevTrd.Join(2000) && com.DevTrd.Join(2000) && other.DevTrd.Join(2000));
         }
 
         [Fact]
