@@ -36,14 +36,14 @@ namespace VELLAVO.Class
             }
         }
         /// <summary>
-        /// Starts another poll thread per item. Items added through Adddevice already have one
-        /// running.
+        /// Starts a poll thread for each item that has none running. Items added through Adddevice
+        /// already have one.
         /// </summary>
         public void Execute()
         {
             for (int i = 0; i < this.Count; i++)
             {
-                this[i].ExecThread();
+                if (this[i].DevTrd == null || !this[i].DevTrd.IsAlive) this[i].ExecThread();
             }
         }
 

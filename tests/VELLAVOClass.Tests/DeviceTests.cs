@@ -165,8 +165,12 @@ namespace VELLAVO.Class.Tests
             Assert.Equal((2, 2, (byte)3), (on.State, on.ProtocolType, on.DefaultProtocol));
             Assert.Equal((0, 0), (off.State, off.ProtocolType));
 
+            // 再次 Execute 不给已在轮询的项另起线程；StopThread 跳过没有线程的项
+            Thread first = on.DevTrd;
+            d.Execute();
+            d.Add(new devicesitem("3"));
             d.StopThread();
-            Assert.True(on.DevTrd.Join(2000) && off.DevTrd.Join(2000));
+            Assert.True(first.Join(2000) && on.DevTrd.Join(2000) && off.DevTrd.Join(2000));
         }
     }
 }
