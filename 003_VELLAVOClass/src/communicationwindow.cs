@@ -749,8 +749,8 @@ namespace VELLAVO.Class
                     dev.Command = tcmdname.U_uploadLabelBakMapData;
                         // The file name picks which listener slot records the resend; the first
                         // matching fragment wins, so a name holding both "01_a" and "12_a" goes to
-                        // Message. The listener must be set, or this throws when a slot is
-                        // assigned.
+                        // Message. Without a listener no slot is recorded.
+                    if (listener != null)
                         if (dev.Transactfile1.Contains("01_a")) listener.Message = dev.Transactfile1;
                         else if (dev.Transactfile1.Contains("02_a")) listener.Message01 = dev.Transactfile1;
                         else if (dev.Transactfile1.Contains("03_a")) listener.Message02 = dev.Transactfile1;
@@ -810,8 +810,9 @@ namespace VELLAVO.Class
                     }
                     // Only the first two file slots are recorded here; other names are resent
                     // without updating the listener.
-                    if (dev.Transactfile1.Contains("01_a")) listener.Message = dev.Transactfile1;
-                    else if (dev.Transactfile1.Contains("02_a")) listener.Message01 = dev.Transactfile1;
+                    if (listener != null)
+                        if (dev.Transactfile1.Contains("01_a")) listener.Message = dev.Transactfile1;
+                        else if (dev.Transactfile1.Contains("02_a")) listener.Message01 = dev.Transactfile1;
                     this.task1.ReDownload(dev);
                 }
             }

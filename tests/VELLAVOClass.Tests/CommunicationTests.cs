@@ -81,7 +81,7 @@ namespace VELLAVO.Class.Tests
         }
 
         // 不应答的秤和没有该数据的秤：行变红、显示 SDK 所报错误的文字（设备离线、错误数据），窗口不自行关闭；
-        // 秤上线后“重传TBL”把它再跑一次（上传标签底图数据），新行在上
+        // 秤上线后“重传TBL”把它再跑一次（上传标签底图数据），新行在上；没有监听者也能重传
         [Fact]
         public void FailedScalesKeepTheWindowOpenAndResendRunsOneAgain() => OutputDir.Run(GetType(), nameof(FailAndResend));
 
@@ -111,6 +111,15 @@ namespace VELLAVO.Class.Tests
                 else if (failed != null && resent == null && rows[0].Contains(Text("OK")))
                 {
                     resent = rows[0];
+                    // 没有监听者时也照样重传：s2 仍没有该数据，再次失败
+                    var keep = w.listener;
+                    w.listener = null;
+                    lv.Items.Cast<ListViewItem>().First(r => r.SubItems[4].Text == "s2").Selected = true;
+                    lv.ContextMenuStrip.Items[0].PerformClick();
+                    w.listener = keep;
+                }
+                else if (resent != null && rows.Length == 4 && rows[0].Contains(Text("Fail")) && okAt == DateTime.MaxValue)
+                {
                     okAt = DateTime.Now;
                 }
                 else if (DateTime.Now - okAt > TimeSpan.FromMilliseconds(500))
@@ -131,8 +140,8 @@ namespace VELLAVO.Class.Tests
                 "1#s1|" + Text("Fail") + "|0/0|s1|s1|" + err[0] + "|Red",
                 "1#s2|" + Text("Fail") + "|0/0|s2|s2|" + err[1] + "|Red" }, failed);
             Assert.Equal("1#s1|" + Text("OK") + "|3/3|s1|s1|" + new ErrDefines().IndexOf(0) + "|Green", resent);
-            Assert.Equal(resent, Rows(w)[0]);
-            Assert.Equal(3, Rows(w).Length);
+            Assert.Equal(new[] { "1#s2|" + Text("Fail") + "|0/0|s2|s2|" + err[1] + "|Red", resent }, Rows(w).Take(2));
+            Assert.Equal(4, Rows(w).Length);
             Assert.Equal("map", File.ReadAllText(file));
             // 03_a 是第三个文件，记在 Message02
             Assert.Equal(file, w.listener.Message02);
