@@ -848,8 +848,8 @@ namespace VELLAVO.Class
         /// <summary>
         /// Builds a text record for one picture, writes it under picture\data, then creates a gzip
         /// copy next to it. The record holds the id padded with zero bytes to 4 bytes, the caption
-        /// padded to 32, the width and height as decimal text padded to 2, then 216 zero bytes and
-        /// the base64 of the image file. Returns false when the source file is missing.
+        /// padded to 32, the width and height as 2-byte numbers (low byte first), then 216 zero bytes
+        /// and the base64 of the image file. Returns false when the source file is missing.
         /// </summary>
         public bool DownLoadPicture(string filename, QuanotraLs2Dll.tcmdname cmd, string picid, string piccaption)
         {
@@ -857,36 +857,38 @@ namespace VELLAVO.Class
             string messdata = "";
             if (File.Exists(filename))
             {
-                // Loaded only to read its size; the object is not disposed here, so the file stays
-                // open until garbage collection.
+                // Loaded only to read its size, then disposed so the file is not held open.
                 Bitmap pic = new Bitmap(filename);
-                string Width = pic.Width.ToString();
-                string Height = pic.Height.ToString();
+                ushort Width = (ushort)pic.Width;
+                ushort Height = (ushort)pic.Height;
+                pic.Dispose();
+                // Each character of the record stands for one byte (ISO-8859-1), so the text fields
+                // keep their bytes in the default encoding and the sizes keep their two bytes.
+                Encoding bytes1 = Encoding.GetEncoding(28591);
                 byte[] b = System.Text.Encoding.Default.GetBytes(picid);
-                messdata += Encoding.Default.GetString(b, 0, b.Length);
-                // Padding only lengthens short fields. Longer values are appended whole, so a
-                // 3-digit width such as "100" shifts every later field.
+                messdata += bytes1.GetString(b, 0, b.Length);
+                // Padding only lengthens short fields. Longer values are appended whole.
                 if (b.Length < 4)
                 {
                     byte[] b1 = new byte[4 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 4 - b.Length);
                 }
                 b = System.Text.Encoding.Default.GetBytes(piccaption);
-                messdata += Encoding.Default.GetString(b, 0, b.Length);
+                messdata += bytes1.GetString(b, 0, b.Length);
                 if (b.Length < 32)
                 {
                     byte[] b1 = new byte[32 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 32 - b.Length);
                 }
-                b = System.Text.Encoding.Default.GetBytes(Width);
-                messdata += Encoding.Default.GetString(b, 0, b.Length);
+                b = BitConverter.GetBytes(Width);
+                messdata += bytes1.GetString(b, 0, b.Length);
                 if (b.Length < 2)
                 {
                     byte[] b1 = new byte[2 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 2 - b.Length);
                 }
-                b = System.Text.Encoding.Default.GetBytes(Height);
-                messdata += Encoding.Default.GetString(b, 0, b.Length);
+                b = BitConverter.GetBytes(Height);
+                messdata += bytes1.GetString(b, 0, b.Length);
                 if (b.Length < 2)
                 {
                     byte[] b1 = new byte[2 - b.Length];
@@ -922,7 +924,7 @@ namespace VELLAVO.Class
                 //FileMode.OpenOrCreate：打开一个已存在的文件；如果文件不存在，则创建一个新文件。
                 //FileMode.Truncate：打开一个已存在的文件，并将其清空，只保留文件头。参数FileAccess应指定为Write。
 
-                using (StreamWriter SW = new StreamWriter(filestream, Encoding.Default))
+                using (StreamWriter SW = new StreamWriter(filestream, bytes1))
                 {
                     // WriteLine adds a line break after the record.
                     SW.WriteLine(messdata);

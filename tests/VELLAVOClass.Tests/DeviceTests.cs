@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Text;
@@ -139,12 +140,20 @@ namespace VELLAVO.Class.Tests
             var item = new devicesitem("6");
 
             Assert.True(item.DownLoadPicture(bmp, QuanotraLs2Dll.tcmdname.COPRING, "7", "apple.bmp"));
-            string record = "7\0\0\0apple.bmp" + new string('\0', 23) + "8\06\0" + new string('\0', 216)
+            string record = "7\0\0\0apple.bmp" + new string('\0', 23) + "\b\0\u0006\0" + new string('\0', 216)
                 + Convert.ToBase64String(File.ReadAllBytes(bmp)) + Environment.NewLine;
             Assert.Equal(record, File.ReadAllText(Path.Combine(data, "apple"), Encoding.Default));
             var unzipped = new MemoryStream();
             using (var gz = new GZipStream(File.OpenRead(Path.Combine(data, "apple.gz")), CompressionMode.Decompress)) gz.CopyTo(unzipped);
             Assert.Equal(File.ReadAllBytes(Path.Combine(data, "apple")), unzipped.ToArray());
+
+            // 宽、高各占 2 个字节（低字节在前），图像数据总从第 256 个字节起
+            string big = Path.Combine(dir, "big.bmp");
+            using (var b = new Bitmap(200, 300)) b.Save(big, ImageFormat.Bmp);
+            Assert.True(item.DownLoadPicture(big, QuanotraLs2Dll.tcmdname.COPRING, "9", "big.bmp"));
+            byte[] rec = File.ReadAllBytes(Path.Combine(data, "big"));
+            Assert.Equal(new byte[] { 200, 0, 44, 1 }, rec.Skip(36).Take(4));
+            Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(big)) + Environment.NewLine, Encoding.ASCII.GetString(rec, 256, rec.Length - 256));
 
             Assert.False(item.DownLoadPicture(bmp + ".none", QuanotraLs2Dll.tcmdname.COPRING, "8", "pear.bmp"));
             Assert.False(File.Exists(Path.Combine(data, "pear")));
