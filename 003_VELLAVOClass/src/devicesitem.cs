@@ -198,8 +198,8 @@ namespace VELLAVO.Class
             String s;
             if (QuanotraLs2Dll._Connection(ihandle))
             {
-                // The status string must hold at least six comma-separated fields: 0, 1, 2 and 4
-                // as text, 3 and 5 as base-10 integers.
+                // The status string must hold at least five comma-separated fields: 0, 1, 2 and 4
+                // as text, 3 as a base-10 integer; field 5 is read as one when it is there.
                 s = QuanotraLs2Dll._GetStatusInfo(ihandle);
                 String[] t = s.Split(',');
 
@@ -213,7 +213,7 @@ namespace VELLAVO.Class
                 {
                     i = 0;
                 }
-                deviceinfo.Machineexecute(t[0], t[1], t[2], Convert.ToInt32(t[3], 10), t[4], Convert.ToInt32(t[5], 10), i, deviceoption.doUDP, "");
+                deviceinfo.Machineexecute(t[0], t[1], t[2], Convert.ToInt32(t[3], 10), t[4], i, i, deviceoption.doUDP, "");
                
                 return true;
             }
@@ -351,8 +351,8 @@ namespace VELLAVO.Class
 
 
         /// <summary>
-        /// Starts a task and returns at once. The task handle is discarded and any exception from
-        /// the call is swallowed, so the caller gets no sign of failure.
+        /// Starts a task and returns at once. The task handle is discarded; an exception from the
+        /// call reaches the caller.
         /// </summary>
         public void QuanotraSDKExecTaskA(uint Addr, uint Port, uint ProtocolType, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEvent OnProgress, IntPtr lpUserData)
         {
@@ -366,6 +366,7 @@ namespace VELLAVO.Class
                 }
                 catch (Exception)
                 {
+                    throw;
                 }
             }
             finally
