@@ -86,7 +86,7 @@ namespace VELLAVO.Class
         public void AddItem(QuanotraLs2Dll.tcmdname cmd, string file)
         {
             SyncItem item = new SyncItem(cmd, file);
-            this.Add(item);
+            lock (this) this.Add(item);
         }
 
         public EventOnprogress OnProgress = null;
@@ -107,7 +107,7 @@ namespace VELLAVO.Class
                         break;
                     }
                     Synchronizationdata(this[0]);
-                    this.Remove(this[0]);
+                    lock (this) this.Remove(this[0]);
                     Thread.Sleep(100);
                 }
                 if (this.Count == 0)
