@@ -36,14 +36,14 @@ namespace VELLAVO.Class
             }
         }
         /// <summary>
-        /// Starts another poll thread per item. Items added through Adddevice already have one
-        /// running.
+        /// Starts a poll thread for each item that has none running. Items added through Adddevice
+        /// already have one.
         /// </summary>
         public void Execute()
         {
             for (int i = 0; i < this.Count; i++)
             {
-                this[i].ExecThread();
+                if (this[i].DevTrd == null || !this[i].DevTrd.IsAlive) this[i].ExecThread();
             }
         }
 
@@ -51,14 +51,14 @@ namespace VELLAVO.Class
 
         /// <summary>
         /// Sets the flag first so a thread between polls exits on its own; Abort then interrupts a
-        /// thread that is sleeping. DevTrd is null for any item whose thread was never started.
+        /// thread that is sleeping. Items whose thread was never started (DevTrd null) are skipped.
         /// </summary>
         public void StopThread()
         {
             for (int i = 0; i < this.Count; i++)
             {
                 this[i].Terminate = true;
-                this[i].DevTrd.Abort();
+                if (this[i].DevTrd != null) this[i].DevTrd.Abort();
             }
         }
 
@@ -238,15 +238,15 @@ namespace VELLAVO.Class
         /// <param name="ds"></param>
         public void loadDevice(DataSet ds)
         {
-            // Replaces the whole list. Items removed here are not stopped first.
+            // Replaces the whole list. The poll threads of the items removed here are stopped first.
+            this.StopThread();
             this.Clear();
             for (int i = 0; i < ds.Tables[0].Rows.Count; i++)
             {
                 DataRow dr = ds.Tables[0].Rows[i];
                 string MachineId = dr["machineid"].ToString();
                 string host = dr["host"].ToString();
-                // A null port or baud rate becomes 0. A null state throws, because Convert.ToInt32
-                // gets an empty string.
+                // A null port, baud rate or state becomes 0.
                 int port = 0;
                 if (dr["port"] != DBNull.Value)
                 {
@@ -271,7 +271,11 @@ namespace VELLAVO.Class
 
                 string deviceID = dr["deviceID"].ToString();
 
-                int state = Convert.ToInt32(dr["state"].ToString(), 10);
+                int state = 0;
+                if (dr["state"] != DBNull.Value)
+                {
+                    state = Convert.ToInt32(dr["state"].ToString(), 10);
+                }
 
                 int protocoltype = 0;
 

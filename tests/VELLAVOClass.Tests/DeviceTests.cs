@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Text;
@@ -31,9 +32,10 @@ namespace VELLAVO.Class.Tests
         {
             TestDb.Reset();
             Scales("COM3");
+            // 状态列可为空的库（加载时不用该值）
             using (var c = new NpgsqlConnection(TestDb.ConnectionString))
-            using (var cmd = new NpgsqlCommand("INSERT INTO MachineManger VALUES ('11','127.0.0.1',5002,115200,'COM1','UDP','a','d1',1,2), "
-                + "('12','',NULL,NULL,'COM3','com','b','d2',0,NULL), ('13','127.0.0.3',5003,9600,'','TCP','c','d3',0,1)", c))
+            using (var cmd = new NpgsqlCommand("ALTER TABLE MachineManger ALTER State DROP NOT NULL; INSERT INTO MachineManger VALUES ('11','127.0.0.1',5002,115200,'COM1','UDP','a','d1',1,2), "
+                + "('12','',NULL,NULL,'COM3','com','b','d2',NULL,NULL), ('13','127.0.0.3',5003,9600,'','TCP','c','d3',0,1)", c))
             {
                 c.Open();
                 cmd.ExecuteNonQuery();
@@ -58,6 +60,10 @@ namespace VELLAVO.Class.Tests
             Assert.True(d.IndexOfPortName("COM3"));
             Assert.False(d.IndexOfPortName("COM1"));
             Assert.Equal(1, d.UseCnt);
+
+            // 重新加载先停下旧项的轮询线程
+            Pub.RefreshDevice();
+            Assert.True(udp.DevTrd.Join(2000) && com.DevTrd.Join(2000) && other.DevTrd.Join(2000));
         }
 
         [Fact]
@@ -134,12 +140,20 @@ namespace VELLAVO.Class.Tests
             var item = new devicesitem("6");
 
             Assert.True(item.DownLoadPicture(bmp, QuanotraLs2Dll.tcmdname.COPRING, "7", "apple.bmp"));
-            string record = "7\0\0\0apple.bmp" + new string('\0', 23) + "8\06\0" + new string('\0', 216)
+            string record = "7\0\0\0apple.bmp" + new string('\0', 23) + "\b\0\u0006\0" + new string('\0', 216)
                 + Convert.ToBase64String(File.ReadAllBytes(bmp)) + Environment.NewLine;
             Assert.Equal(record, File.ReadAllText(Path.Combine(data, "apple"), Encoding.Default));
             var unzipped = new MemoryStream();
             using (var gz = new GZipStream(File.OpenRead(Path.Combine(data, "apple.gz")), CompressionMode.Decompress)) gz.CopyTo(unzipped);
             Assert.Equal(File.ReadAllBytes(Path.Combine(data, "apple")), unzipped.ToArray());
+
+            // 宽、高各占 2 个字节（低字节在前），图像数据总从第 256 个字节起
+            string big = Path.Combine(dir, "big.bmp");
+            using (var b = new Bitmap(200, 300)) b.Save(big, ImageFormat.Bmp);
+            Assert.True(item.DownLoadPicture(big, QuanotraLs2Dll.tcmdname.COPRING, "9", "big.bmp"));
+            byte[] rec = File.ReadAllBytes(Path.Combine(data, "big"));
+            Assert.Equal(new byte[] { 200, 0, 44, 1 }, rec.Skip(36).Take(4));
+            Assert.Equal(Convert.ToBase64String(File.ReadAllBytes(big)) + Environment.NewLine, Encoding.ASCII.GetString(rec, 256, rec.Length - 256));
 
             Assert.False(item.DownLoadPicture(bmp + ".none", QuanotraLs2Dll.tcmdname.COPRING, "8", "pear.bmp"));
             Assert.False(File.Exists(Path.Combine(data, "pear")));
@@ -160,8 +174,12 @@ namespace VELLAVO.Class.Tests
             Assert.Equal((2, 2, (byte)3), (on.State, on.ProtocolType, on.DefaultProtocol));
             Assert.Equal((0, 0), (off.State, off.ProtocolType));
 
+            // 再次 Execute 不给已在轮询的项另起线程；StopThread 跳过没有线程的项
+            Thread first = on.DevTrd;
+            d.Execute();
+            d.Add(new devicesitem("3"));
             d.StopThread();
-            Assert.True(on.DevTrd.Join(2000) && off.DevTrd.Join(2000));
+            Assert.True(first.Join(2000) && on.DevTrd.Join(2000) && off.DevTrd.Join(2000));
         }
     }
 }
