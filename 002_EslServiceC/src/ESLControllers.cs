@@ -280,9 +280,9 @@ namespace EslServiceC
                 }
 
                 var rtnInfo = JsonService.DeserializeObject<RtnInfo>(repString);
-                // Code 0 is returned whenever the reply parses; RtnCode is not copied, so a
-                // rejection from the controller still gives 0 with its message.
-                result.code = 0;
+                // The controller's RtnCode is passed on, so a rejection does not reach the client as
+                // 0 (success).
+                result.code = rtnInfo.RtnCode;
                 result.message = rtnInfo.RtnMsg;
                 return result;
             }

@@ -99,6 +99,8 @@ namespace EslServiceC.Tests
         {
             var ok = Post<ESLResult>("/esl/pricelabel/submit", new ESLPriceLabelModel { LabelSerialNo = "A0001", PluName1 = "Green apple" });
             Assert.Equal((0, "OK"), (ok.code, ok.message));
+            var refused = Post<ESLResult>("/esl/pricelabel/submit", new ESLPriceLabelModel { LabelSerialNo = "Z9" });
+            Assert.Equal((1, "Unknown label Z9"), (refused.code, refused.message));
             var port = LocalNet.Link69Port;
             LocalNet.Link69Port = Stand.FreePort().ToString();
             try
