@@ -91,10 +91,13 @@ namespace AutoIP
         {
             get {
                 Bitmap bm = new Bitmap(104, 30);
-                Graphics g = Graphics.FromImage(bm);
-                g.Clear(Color.White);
-                g.FillRectangle(new LinearGradientBrush(new Point(30, 2),
-                    new Point(30, 30), Color.Black, Color.Gray), 2, 2, Progress, 26);
+                using (Graphics g = Graphics.FromImage(bm))
+                using (Brush brush = new LinearGradientBrush(new Point(30, 2),
+                    new Point(30, 30), Color.Black, Color.Gray))
+                {
+                    g.Clear(Color.White);
+                    g.FillRectangle(brush, 2, 2, Progress, 26);
+                }
                     return bm;
             }
         }
