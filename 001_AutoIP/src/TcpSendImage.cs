@@ -14,26 +14,33 @@ namespace AutoIP
             // connection, then stops listening.
             TcpListener listener = new TcpListener(address, port);
             listener.Start();
-            using (var client = listener.AcceptTcpClient())
-            using (var stream = client.GetStream())
-            using (var output = File.Create(imagePath))
-                stream.CopyTo(output);
-
-            listener.Stop();
+            try
+            {
+                using (var client = listener.AcceptTcpClient())
+                using (var stream = client.GetStream())
+                using (var output = File.Create(imagePath))
+                    stream.CopyTo(output);
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
 
         // Sends an image to the server.
         public void Client(IPAddress address, int port, string imagePath)
         {
-            TcpClient client = new TcpClient();
-            client.Connect(address, port);
-            using (var stream = client.GetStream())
-            using (var output = File.OpenRead(imagePath))
-                output.CopyTo(stream);
+            using (TcpClient client = new TcpClient())
+            {
+                client.Connect(address, port);
+                using (var stream = client.GetStream())
+                using (var output = File.OpenRead(imagePath))
+                    output.CopyTo(stream);
 
-            // Closing the connection ends the receiver's read, which is how the receiver knows the
-            // image is complete.
-            client.Close();
+                // Closing the connection ends the receiver's read, which is how the receiver knows
+                // the image is complete.
+                client.Close();
+            }
         }
 
         /// <summary>
