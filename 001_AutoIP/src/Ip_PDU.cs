@@ -94,6 +94,11 @@ namespace AutoIP
             }
             set
             {
+                // The short form has no flag byte.
+                if (setIP)
+                {
+                    return;
+                }
                 vArray[FLAG_OFF] = value;
             }
         }
