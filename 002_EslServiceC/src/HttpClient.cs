@@ -31,13 +31,16 @@ namespace EslServiceC
                 // Byte count, not character count, so multi-byte UTF-8 text such as Chinese names
                 // is sent with the right length.
                 request.ContentLength = (long)Encoding.UTF8.GetByteCount(postDataStr);
-                request.GetRequestStream().Write(bytes, 0, bytes.Length);
-                WebResponse response = request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                var sr = new StreamReader(responseStream, Encoding.GetEncoding("utf-8"));
-                retString = sr.ReadToEnd();
-                sr.Close();
-                responseStream.Close();
+                using (Stream requestStream = request.GetRequestStream())
+                    requestStream.Write(bytes, 0, bytes.Length);
+                using (WebResponse response = request.GetResponse())
+                using (Stream responseStream = response.GetResponseStream())
+                using (var sr = new StreamReader(responseStream, Encoding.GetEncoding("utf-8")))
+                {
+                    retString = sr.ReadToEnd();
+                    sr.Close();
+                    responseStream.Close();
+                }
             }
             catch (Exception ex)
             {
