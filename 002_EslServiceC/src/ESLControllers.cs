@@ -86,12 +86,11 @@ namespace EslServiceC
             {
                 var type = string.Empty;
                 
-                // Reads "type" only when the first query key is non-empty. If the first key is
-                // some other name and "type" is absent, the indexer returns null and ToString
-                // throws, which the catch below turns into an empty list.
+                // Reads "type" only when the first query key is non-empty. If "type" is absent,
+                // the indexer returns null and type stays empty, as with no query at all.
                 if(HttpContext.Request.QueryString.AllKeys.Length>0 && !string.IsNullOrEmpty(HttpContext.Request.QueryString.AllKeys[0]))
                 {
-                    type = HttpContext.Request.QueryString["type"].ToString();
+                    type = HttpContext.Request.QueryString["type"] ?? string.Empty;
                 }
 
                 var http = new HttpClient();
@@ -381,9 +380,9 @@ namespace EslServiceC
                 var fileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "language.txt");
                 if (File.Exists(fileName))
                 {
-                    // Only CRLF pairs are removed; a lone LF or spaces stay in the value, and "zh"
-                    // then no longer matches.
-                    Language = File.ReadAllText(fileName).Replace("\r\n", String.Empty);
+                    // CRLF pairs and lone LFs are removed; spaces stay in the value, and "zh" then
+                    // no longer matches.
+                    Language = File.ReadAllText(fileName).Replace("\r\n", String.Empty).Replace("\n", String.Empty);
                     if(string.IsNullOrEmpty(Language))
                     {
                         Language = "zh";
