@@ -105,17 +105,24 @@ namespace VELLAVO.Class
                 CurPoint.X = e.X;
                 CurPoint.Y = e.Y;
                 
-                // imagerect holds the close box of the last tab drawn, not necessarily the tab
-                // clicked; a hit closes the selected tab.
-                bool blnCheckCloseImage = Xpos > imagerect.X && Xpos < imagerect.Right && yPos > imagerect.Y && yPos < imagerect.Bottom;
+                // Each tab's close box is where OnDrawItem draws it (18 in from the tab's right end,
+                // y 3); a hit closes the tab it belongs to.
+                int n = TabCount;
+                bool blnCheckCloseImage = false;
+                while (!blnCheckCloseImage && --n >= 0)
+                {
+                    Rectangle box = new Rectangle(GetTabRect(n).Right - (CLOSE_SIZE + 3), 3, CLOSE_SIZE, CLOSE_SIZE);
+                    blnCheckCloseImage = Xpos > box.X && Xpos < box.Right && yPos > box.Y && yPos < box.Bottom;
+                }
                 
                 if (blnCheckCloseImage)
                 {
-                    // The page entry is removed first, while SelectedIndex still refers to the tab
-                    // being closed, keeping pages and TabPages aligned.
-                    pages.RemoveAt(SelectedIndex);
-                    SelectedTab.Controls.Clear();
-                    TabPages.Remove(SelectedTab);
+                    // The page entry is removed at the same index as the tab, keeping pages and
+                    // TabPages aligned; disposing the page disposes its controls too.
+                    TabPage tab = TabPages[n];
+                    pages.RemoveAt(n);
+                    TabPages.Remove(tab);
+                    tab.Dispose();
                 }
             }
         }
@@ -202,17 +209,19 @@ namespace VELLAVO.Class
                 using (Pen p = new Pen(Color.Black, 1))
                 {
                     Bitmap img = new Bitmap(image);
-                    // Saved for the click test in OnMouseDown; Y is fixed at 3 rather than taken
-                    // from the tab rectangle.
+                    // OnMouseDown finds the close box at the same place; Y is fixed at 3 rather
+                    // than taken from the tab rectangle.
                     imagerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
                     e.Graphics.DrawImage(img, imagerect);
+                    img.Dispose();
                     Pen pen;
                     pen = null;
                     pen = new Pen(Color.FromName("Gray"), 1);
                     // The close box gets a thicker yellow frame only when the pointer is over it
                     // on this tab.
-                    if (isCheckCloseImage && selectpage== e.Index) pen = new Pen(Color.Yellow, 2);
+                    if (isCheckCloseImage && selectpage== e.Index) { pen.Dispose(); pen = new Pen(Color.Yellow, 2); }
                     e.Graphics.DrawRectangle(pen, imagerect);
+                    pen.Dispose();
 
                 }
 

@@ -50,7 +50,7 @@ namespace VELLAVO.Class.Tests
             return p;
         }
 
-        // 标签序号 <8 的标题带 arrCap；键给选中页的标签；关闭框关闭选中页
+        // 标签序号 <8 的标题带 arrCap；键给选中页的标签；关闭框关闭其页
         [Fact]
         public void TabsHoldLabelTakeKeysAndClose() => OutputDir.Run(GetType(), nameof(Tabs));
 
@@ -75,6 +75,21 @@ namespace VELLAVO.Class.Tests
             Raise(tc, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.Right - 10, 10, 0));
             Assert.Equal(new[] { b.Pagetab }, tc.TabPages.Cast<TabPage>());
             Assert.Same(b, tc.IndexOf(0));
+
+            // 未选中的页、最后一页的关闭框关闭所点的那一页；页都关了，再点原处无事
+            Sample(tc, 2);
+            var d = Sample(tc, 3);
+            int[] click = { 1, 1, 0, 0 };
+            MyTabPage[][] left = { new[] { b, d }, new[] { b }, new MyTabPage[0], new MyTabPage[0] };
+            for (int i = 0; i < click.Length; i++)
+            {
+                if (tc.TabCount > 0) tc.SelectedIndex = 0;
+                Pump();
+                if (tc.TabCount > 0) r = tc.GetTabRect(click[i]);
+                Raise(tc, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, r.Right - 10, 10, 0));
+                Assert.Equal(left[i].Select(x => x.Pagetab), tc.TabPages.Cast<TabPage>());
+                Assert.Equal(left[i], tc.Pages);
+            }
         }
 
         // 放大、缩小：标签为原大小乘系数，尺与标签同系数；滚动条同时移动标签和尺
