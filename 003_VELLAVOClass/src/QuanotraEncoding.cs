@@ -215,13 +215,16 @@ namespace VELLAVO.Class
                 x += Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0');
             }
 
-            // Convert.ToString gives lowercase hex. Only leading '0' characters are blanked and
-            // trimmed; every other digit, including 'f', is kept.
+            // Convert.ToString gives lowercase hex. Leading '0' characters are padding and are
+            // blanked and trimmed; the leading 'f' nibbles DataBufferBCDE wrote for leading zeros
+            // read back as '0', so "0012" comes back as written.
             char[] list = x.ToCharArray();
             for (int i = 0; i < list.Length; ++i)
             {
                 if (list[i] == '0')
                     list[i] = ' ';
+                else if (list[i] == 'f')
+                    list[i] = '0';
                 else
                 {
                     break;
@@ -356,8 +359,9 @@ namespace VELLAVO.Class
                             // Scales the value by 10^idec and floors it, so the device stores an
                             // integer. For example, 12.345 with idec 2 becomes 1234, and reading
                             // it back at 279 gives 12.34. Floor also rounds negative values
-                            // further down.
-                            string strbfdata = System.Math.Floor(Convert.ToDouble(value) * System.Math.Pow(10, Convert.ToDouble((int)idec))).ToString();
+                            // further down. The product is taken in decimal, so 0.29 gives 29, not
+                            // the 28 a double product (28.999...) would floor to.
+                            string strbfdata = System.Math.Floor((decimal)Convert.ToDouble(value) * (decimal)System.Math.Pow(10, Convert.ToDouble((int)idec))).ToString();
                             return DataToBufferBin(Convert.ToInt64(strbfdata, 10), ref buf, offset, count, idec);
                         case DataType.dtDATE:
                             return DataToBufferDate((DateTime)value, ref buf, offset, count);
@@ -442,6 +446,7 @@ namespace VELLAVO.Class
             Pen p = new Pen(Color.Black, 1);
             e.FillRectangle(brush, rect);
             e.DrawRectangle(p, rect);
+            brush.Dispose(); p.Dispose();
         }
     }
     public class labelcorneritems
@@ -553,6 +558,7 @@ namespace VELLAVO.Class
                 }
                 EditorItem item = new EditorItem ();
                 SizeF size = g.MeasureString(caption, font);
+                g.Dispose(); bmp.Dispose();
 
                 // The +1 makes up for the fraction of width and height dropped by the int cast.
                 item.SetRect((int)size.Width + 1, (int)size.Height + 1);

@@ -35,8 +35,10 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("0123", Dec(DataType.dtBCD, new byte[] { 0x01, 0x23 }));
             Assert.Equal(new byte[] { 0x00, 0xFF, 0x12 }, Enc(DataType.dtBCDE, "0012", 3));
             Assert.Equal("12", Dec(DataType.dtBCDE, new byte[] { 0x00, 0x00, 0x12 }));
+            Assert.Equal("0012", Dec(DataType.dtBCDE, new byte[] { 0x00, 0xFF, 0x12 }));
             Assert.Equal(new byte[] { 0x04, 0xD2 }, Enc(DataType.dtBIN, 12.345, 2, 2));
             Assert.Equal(12.34, Dec(DataType.dtBIN, new byte[] { 0x04, 0xD2 }, 2));
+            Assert.Equal(new byte[] { 0x00, 0x1D }, Enc(DataType.dtBIN, 0.29, 2, 2));
 
             var d = new DateTime(2025, 3, 14, 14, 5, 0);
             Assert.Equal(new byte[] { 0x25, 0x03, 0x14 }, Enc(DataType.dtDATE, d, 3));
