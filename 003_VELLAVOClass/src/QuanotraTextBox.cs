@@ -68,7 +68,7 @@ namespace VELLAVO.Class
                          }
                          break;
                     case QuanotraTextType.attDouble:
-                	if((e.KeyCode< Keys.D0 || e.KeyCode> Keys.D9 ) ){
+                	if((e.KeyCode< Keys.D0 || e.KeyCode> Keys.D9 ) || e.Shift){
                         if((e.KeyCode< Keys.NumPad0 || e.KeyCode> Keys.NumPad9) ){
                              // The decimal separator is taken from the current thread culture, so
                              // a comma culture accepts the comma key and a point culture the point
@@ -95,8 +95,9 @@ namespace VELLAVO.Class
         	case QuanotraTextType.attInt:
         	case QuanotraTextType.attDouble:
                     string s=this.Text .ToString ();
-                    if (s.Trim ()!=""){
-                        double x=System.Convert.ToDouble (s);
+                    double x;
+                    // Text that is not a number (e.g. pasted) is left as it is.
+                    if (s.Trim ()!="" && double.TryParse (s, out x)){
                         // A limit of zero or below counts as "no limit", so a negative or zero
                         // bound can never be enforced; for example Max 0 lets 500 stay 500.
                         if (max>0){

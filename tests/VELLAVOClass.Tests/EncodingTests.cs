@@ -130,7 +130,7 @@ namespace VELLAVO.Class.Tests
             }
         }
 
-        // 整数只收数字键和退格，小数另收本地区的小数点（只收一个），Asc 只收小键盘数字；离开时夹到 Min..Max
+        // 整数只收数字键和退格，小数另收本地区的小数点（只收一个，数字键不带 Shift），Asc 只收小键盘数字；离开时夹到 Min..Max，不是数的文字不动
         [Fact]
         public void TextBoxFiltersKeysAndClamps()
         {
@@ -144,11 +144,13 @@ namespace VELLAVO.Class.Tests
                 Assert.Equal("10", box.LeaveWith("12"));
                 Assert.Equal("2", box.LeaveWith("1"));
                 Assert.Equal("", box.LeaveWith(""));
+                Assert.Equal("5%", box.LeaveWith("5%"));
 
                 box.TextType = QuanotraTextType.attDouble;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 Assert.True(box.Type(Keys.Oemcomma, ',') && box.Type(Keys.Separator, ','));
                 Assert.False(box.Type(Keys.OemPeriod, '.'));
+                Assert.False(box.Type(Keys.Shift | Keys.D5, '%'));
                 Assert.Equal("7,5", box.LeaveWith("7,5"));
                 Assert.False(box.Type(Keys.Oemcomma, ','));
                 Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
