@@ -63,10 +63,12 @@ namespace VELLAVO.Class
             imagefile = value;
             if (System.IO.File.Exists (imagefile ))
             {
+                if (imagemap != null) imagemap.Dispose();
                 if (Pub.labelmodeIndex < 7)
                 {
                     Bitmap bmp = new Bitmap(imagefile);
                     imagemap = ConvertTo24bppTo1bpp(bmp);
+                    bmp.Dispose();
                     imagefile = System.IO.Path.Combine(Application.StartupPath, "temp", DateTime.Now.ToString("yyyyMMddHHmmssfff") + "_1bit.bmp");
                     imagemap.Save(imagefile);
                 }
