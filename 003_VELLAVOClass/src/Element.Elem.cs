@@ -653,7 +653,7 @@ namespace VELLAVO.Class
 
 
             items = Add(ElementLabelType.eltOLDLabel6, "Image", 13, 0, LabelVersion.lvOLDLabel);
-            item = items.Add(90030,30, 0, "traceImage", "", 0, ppbar1.IndexOf(ElementLabelType.eltOLDLabel5), true, 50, 30, LabelDataOption.ldoImage, true);
+            item = items.Add(90030,30, 0, "traceImage", "", 0, ppbar1.IndexOf(ElementLabelType.eltOLDLabel6), true, 50, 30, LabelDataOption.ldoImage, true);
 
         }
 

@@ -284,9 +284,9 @@ namespace VELLAVO.Class
             this.AddDefine("sendbtn.Text", "发送", "sendbtn.Text");
             this.AddDefine("closebtn.Text", "关闭", "closebtn.Text");
             this.AddDefine("openBtn.Text", "打开", "openBtn.Text");
-            this.AddDefine("detectbutton.Text", "打开", "detectbutton.Text");
-            this.AddDefine("SaveAsBtn.Text", "打开", "SaveAsBtn.Text");
-            this.AddDefine("settingbtn.Text", "打开", "settingbtn.Text");
+            this.AddDefine("detectbutton.Text", "检测", "detectbutton.Text");
+            this.AddDefine("SaveAsBtn.Text", "另存为", "SaveAsBtn.Text");
+            this.AddDefine("settingbtn.Text", "设置", "settingbtn.Text");
             this.AddDefine("searchentrylbl1.Text", "搜索", "searchentrylbl1.Text");
             // The order of the two sections matters: a text found in ControlBar overrides one from
             // SystemStringDefines for the same Id, because it is read last.
