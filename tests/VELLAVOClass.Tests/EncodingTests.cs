@@ -35,8 +35,10 @@ namespace VELLAVO.Class.Tests
             Assert.Equal("0123", Dec(DataType.dtBCD, new byte[] { 0x01, 0x23 }));
             Assert.Equal(new byte[] { 0x00, 0xFF, 0x12 }, Enc(DataType.dtBCDE, "0012", 3));
             Assert.Equal("12", Dec(DataType.dtBCDE, new byte[] { 0x00, 0x00, 0x12 }));
+            Assert.Equal("0012", Dec(DataType.dtBCDE, new byte[] { 0x00, 0xFF, 0x12 }));
             Assert.Equal(new byte[] { 0x04, 0xD2 }, Enc(DataType.dtBIN, 12.345, 2, 2));
             Assert.Equal(12.34, Dec(DataType.dtBIN, new byte[] { 0x04, 0xD2 }, 2));
+            Assert.Equal(new byte[] { 0x00, 0x1D }, Enc(DataType.dtBIN, 0.29, 2, 2));
 
             var d = new DateTime(2025, 3, 14, 14, 5, 0);
             Assert.Equal(new byte[] { 0x25, 0x03, 0x14 }, Enc(DataType.dtDATE, d, 3));
@@ -128,7 +130,7 @@ namespace VELLAVO.Class.Tests
             }
         }
 
-        // 整数只收数字键和退格，小数另收本地区的小数点（只收一个），Asc 只收小键盘数字；离开时夹到 Min..Max
+        // 整数只收数字键和退格，小数另收本地区的小数点（只收一个，数字键不带 Shift），Asc 只收小键盘数字；离开时夹到 Min..Max，不是数的文字不动
         [Fact]
         public void TextBoxFiltersKeysAndClamps()
         {
@@ -142,11 +144,13 @@ namespace VELLAVO.Class.Tests
                 Assert.Equal("10", box.LeaveWith("12"));
                 Assert.Equal("2", box.LeaveWith("1"));
                 Assert.Equal("", box.LeaveWith(""));
+                Assert.Equal("5%", box.LeaveWith("5%"));
 
                 box.TextType = QuanotraTextType.attDouble;
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
                 Assert.True(box.Type(Keys.Oemcomma, ',') && box.Type(Keys.Separator, ','));
                 Assert.False(box.Type(Keys.OemPeriod, '.'));
+                Assert.False(box.Type(Keys.Shift | Keys.D5, '%'));
                 Assert.Equal("7,5", box.LeaveWith("7,5"));
                 Assert.False(box.Type(Keys.Oemcomma, ','));
                 Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
