@@ -38,8 +38,6 @@ namespace EslServiceC
                 using (var sr = new StreamReader(responseStream, Encoding.GetEncoding("utf-8")))
                 {
                     retString = sr.ReadToEnd();
-                    sr.Close();
-                    responseStream.Close();
                 }
             }
             catch (Exception ex)

@@ -851,11 +851,13 @@ namespace VELLAVO.Class
                 OleDbDataAdapter adapter = new OleDbDataAdapter(sqlquery, _conn);
 
                 DataSet ds = new DataSet();
-                try{
-                adapter.Fill(ds, sheettable);
-                }finally
+                try
                 {
-                _conn.Close();
+                    adapter.Fill(ds, sheettable);
+                }
+                finally
+                {
+                    _conn.Close();
                 }
                 return ds;
             }
