@@ -44,13 +44,13 @@ namespace AutoIP
             get
             {
                 byte[] IP = new byte[4];
-                Array.Copy(vArray, 0, IP, 0, 4);
+                Array.Copy(vArray, IP_OFF, IP, 0, 4);
                 return IP;
             }
             set
             {
                 // Only the first four bytes of value are used, so it must hold at least four.
-                Array.Copy(value, 0, vArray, 0, 4);
+                Array.Copy(value, 0, vArray, IP_OFF, 4);
             }
         }
 
@@ -59,12 +59,12 @@ namespace AutoIP
             get
             {
                 byte[] Netmask = new byte[4];
-                Array.Copy(vArray, 4, Netmask, 0, 4);
+                Array.Copy(vArray, MASK_OFF, Netmask, 0, 4);
                 return Netmask;
             }
             set
             {
-                Array.Copy(value, 0, vArray, 4, 4);
+                Array.Copy(value, 0, vArray, MASK_OFF, 4);
             }
         }
 
@@ -73,12 +73,12 @@ namespace AutoIP
             get
             {
                 byte[] Gateway = new byte[4];
-                Array.Copy(vArray, 8, Gateway, 0, 4);
+                Array.Copy(vArray, GATEWAY_OFF, Gateway, 0, 4);
                 return Gateway;
             }
             set
             {
-                Array.Copy(value, 0, vArray, 8, 4);
+                Array.Copy(value, 0, vArray, GATEWAY_OFF, 4);
             }
         }
 
