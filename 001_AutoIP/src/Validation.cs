@@ -60,12 +60,12 @@ namespace AutoIP
             Type tObj = eventSource.GetType();
             do
             {
-                var allDelegates = tObj.GetFields(
+                var fields = tObj.GetFields(
                     System.Reflection.BindingFlags.Static |
                     System.Reflection.BindingFlags.NonPublic |
                     System.Reflection.BindingFlags.Instance);
                 foreach (var field in
-                    allDelegates
+                    fields
                         .Where(f => f.Name == eventName || f.Name == "ValidatingEvent"))
                 {
                     // Events is a non-public property, so it is read through reflection.
@@ -76,8 +76,7 @@ namespace AutoIP
                         System.Reflection.BindingFlags.FlattenHierarchy)
                         .GetValue(eventSource, null));
 
-                    var tmp = field.GetValue(eventSource);
-                    Delegate dele = events[tmp];
+                    Delegate dele = events[field.GetValue(eventSource)];
                     if (dele != null)
                     {
                         Delegate[] invk_lst = dele.GetInvocationList();
