@@ -100,17 +100,17 @@ namespace AutoIP
 
                     // PositionEnum is tested as flags, one edge at a time. With None, all four
                     // edges get the background pen.
-                    Pen temp = (borderPositionStyle & PositionEnum.Left) == PositionEnum.Left ? borderPen : bkPen;
-                    g.DrawLine(temp, 0, 0, 0, this.Size.Height - 1);
+                    Pen pen = (borderPositionStyle & PositionEnum.Left) == PositionEnum.Left ? borderPen : bkPen;
+                    g.DrawLine(pen, 0, 0, 0, this.Size.Height - 1);
 
-                    temp = (borderPositionStyle & PositionEnum.Top) == PositionEnum.Top ? borderPen : bkPen;
-                    g.DrawLine(temp, 0, 0, this.Size.Width - 1, 0);
+                    pen = (borderPositionStyle & PositionEnum.Top) == PositionEnum.Top ? borderPen : bkPen;
+                    g.DrawLine(pen, 0, 0, this.Size.Width - 1, 0);
 
-                    temp = (borderPositionStyle & PositionEnum.Right) == PositionEnum.Right ? borderPen : bkPen;
-                    g.DrawLine(temp, this.Size.Width - 1, 0, this.Size.Width - 1, this.Size.Height - 1);
+                    pen = (borderPositionStyle & PositionEnum.Right) == PositionEnum.Right ? borderPen : bkPen;
+                    g.DrawLine(pen, this.Size.Width - 1, 0, this.Size.Width - 1, this.Size.Height - 1);
 
-                    temp = (borderPositionStyle & PositionEnum.Bottom) == PositionEnum.Bottom ? borderPen : bkPen;
-                    g.DrawLine(temp, 0, this.Size.Height - 1, this.Size.Width - 1, this.Size.Height - 1);
+                    pen = (borderPositionStyle & PositionEnum.Bottom) == PositionEnum.Bottom ? borderPen : bkPen;
+                    g.DrawLine(pen, 0, this.Size.Height - 1, this.Size.Width - 1, this.Size.Height - 1);
 
                     borderPen.Dispose();
                     bkPen.Dispose();
@@ -348,11 +348,11 @@ namespace AutoIP
                     return value;
                 }
 
-                PositionControl PositionControl = new PositionControl(edSvc, value);
-                edSvc.DropDownControl(PositionControl);
+                PositionControl positionControl = new PositionControl(edSvc, value);
+                edSvc.DropDownControl(positionControl);
 
                 // If no label was clicked, this is still the original object passed in.
-                return PositionControl.PostionValue;
+                return positionControl.PostionValue;
             }
 
             public override UITypeEditorEditStyle GetEditStyle(ITypeDescriptorContext context)
