@@ -164,7 +164,7 @@ namespace AutoIP
             }
 
             /// <summary>
-            /// Initializes the radio buttons.
+            /// Initializes the edge labels.
             /// </summary>
             private void InitPositionEnum()
             {
@@ -192,7 +192,7 @@ namespace AutoIP
             }
 
             /// <summary>
-            /// Handles the Click event of the SelectedBorder control.
+            /// Handles the Click event of the edge labels.
             /// </summary>
             /// <param name="sender">The source of the event.</param>
             /// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
