@@ -69,11 +69,11 @@ namespace AutoIP
         /// <summary>
         /// Raises nothing when no handler is attached.
         /// </summary>
-        private void NotifyPropertyChanged(String p)
+        private void NotifyPropertyChanged(String propertyName)
         {
             if (this.PropertyChanged != null)
             {
-                this.PropertyChanged(this,new PropertyChangedEventArgs(p));
+                this.PropertyChanged(this,new PropertyChangedEventArgs(propertyName));
             }
         }
 
