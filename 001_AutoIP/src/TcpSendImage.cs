@@ -34,8 +34,8 @@ namespace AutoIP
             {
                 client.Connect(address, port);
                 using (var stream = client.GetStream())
-                using (var output = File.OpenRead(imagePath))
-                    output.CopyTo(stream);
+                using (var input = File.OpenRead(imagePath))
+                    input.CopyTo(stream);
 
                 // Closing the connection ends the receiver's read, which is how the receiver knows
                 // the image is complete.
