@@ -30,7 +30,7 @@ namespace EslServiceC
                 byte[] bytes = Encoding.UTF8.GetBytes(postDataStr);
                 // Byte count, not character count, so multi-byte UTF-8 text such as Chinese names
                 // is sent with the right length.
-                request.ContentLength = (long)Encoding.UTF8.GetByteCount(postDataStr);
+                request.ContentLength = Encoding.UTF8.GetByteCount(postDataStr);
                 using (Stream requestStream = request.GetRequestStream())
                     requestStream.Write(bytes, 0, bytes.Length);
                 using (WebResponse response = request.GetResponse())
