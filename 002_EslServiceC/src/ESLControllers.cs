@@ -331,7 +331,7 @@ namespace EslServiceC
         /// </summary>
         /// <returns></returns>
         [Route(EmbedIO.HttpVerbs.Post, "/ai/model/queryplubytake")]
-        public async Task<QueryPluTake> QueryPluBytTake()
+        public async Task<QueryPluTake> QueryPluByTake()
         {
             var retInfo = new QueryPluTake();
             retInfo.TakePlus = new List<AIQueryPluInfo>();
