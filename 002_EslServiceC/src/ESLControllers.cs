@@ -411,7 +411,7 @@ namespace EslServiceC
             var repString = string.Empty;
             var requestString = string.Empty;
 
-            var req = new ActionResult();
+            var result = new ActionResult();
             try
             {
                 var request = await HttpContext.GetRequestDataAsync<ImageRequest>();
@@ -430,7 +430,7 @@ namespace EslServiceC
                 {
                     // On failure the default ActionResult is returned, with code 0, which is none
                     // of the codes listed for that type.
-                    req = JsonService.DeserializeObject<ActionResult>(repString);
+                    result = JsonService.DeserializeObject<ActionResult>(repString);
                 }
 
             }
@@ -438,7 +438,7 @@ namespace EslServiceC
             {
                 LogServer.WriteLog("SubmitImage:" + ex.Message);
             }
-            return req;
+            return result;
         }
 
 
