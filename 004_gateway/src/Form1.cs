@@ -195,9 +195,9 @@ namespace gateway
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             string Title = MUI.MSG[19];
-            string TextQouto = MUI.MSG[20];
+            string Question = MUI.MSG[20];
 
-            if (MessageBox.Show(TextQouto, Title,
+            if (MessageBox.Show(Question, Title,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question)
                     == System.Windows.Forms.DialogResult.Yes)
                 this.Close();
