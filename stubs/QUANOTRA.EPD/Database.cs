@@ -127,28 +127,28 @@ namespace QUANOTRA.EPD
     public class EpdDatabase
     {
         private const string FILE = "epd.json";
-        internal readonly List<EPD_ITEM> List;
+        private readonly List<EPD_ITEM> m_List;
 
         internal EpdDatabase()
         {
-            List = JsonFile.Load<List<EPD_ITEM>>(FILE) ?? new List<EPD_ITEM>();
+            m_List = JsonFile.Load<List<EPD_ITEM>>(FILE) ?? new List<EPD_ITEM>();
         }
 
         internal List<EPD_ITEM> GetByGateway(ushort no)
         {
-            return List.FindAll(e => e.Gateway == no);
+            return m_List.FindAll(e => e.Gateway == no);
         }
 
         public void SetFirmwareUpdate()
         {
-            foreach (EPD_ITEM e in List)
+            foreach (EPD_ITEM e in m_List)
                 e.UpdateFirmware = true;
             Save();
         }
 
         internal void Save()
         {
-            JsonFile.Save(FILE, List);
+            JsonFile.Save(FILE, m_List);
         }
     }
 }
