@@ -9,7 +9,7 @@ namespace QUANOTRA.EPD
         public static int LCID;
         public static string[] MSG;
 
-        //=== 0-12 按鈕、表頭、托盤選單; 13-20 訊息框; 21-26 軔件版本 (24 不用)
+        //=== 0-12 按鈕、表頭、托盤選單; 13-20 訊息框 (18 托盤提示); 21-26 韌件版本 (24 不用)
         private static readonly string[] m_TW =
         {
             "查看傳送工作", "標簽列表", "配對標籤", "軔件升級", "收起", "啟動時不顯示",
