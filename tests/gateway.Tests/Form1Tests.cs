@@ -114,7 +114,6 @@ namespace gateway.Tests
                 Assert.True(f.IsDisposed);
             }
         });
-    
 
         [Fact]
         public void LabelListOpensOneWindowPerGateway() => Ui(() =>
