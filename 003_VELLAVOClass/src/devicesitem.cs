@@ -76,7 +76,7 @@ namespace VELLAVO.Class
         private QuanotraLs2Dll.tcmdname command;
        
 
-        private string capton = "";
+        private string caption = "";
         public int LabelIndex
         {
             get { return labelindex; }
@@ -85,8 +85,8 @@ namespace VELLAVO.Class
         private int labelindex = 0;
         public string Caption
         {
-            get { return capton; }
-            set { capton = value; }
+            get { return caption; }
+            set { caption = value; }
         }
         public uint Addr
         {
@@ -115,7 +115,7 @@ namespace VELLAVO.Class
             transactfile2 = e.Transactfile2;
             transactfile3 = e.Transactfile3;
             labelindex = e.LabelIndex;
-            capton = e.Caption;
+            caption = e.Caption;
             protocoltype = e.ProtocolType;
             // Shares the other item's device info value as it was at the time of the call; later
             // polls on either item do not update the other.
