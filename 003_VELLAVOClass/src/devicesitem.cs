@@ -195,25 +195,23 @@ namespace VELLAVO.Class
             // Marked in use before the call. UseCnt and IndexOfPortName in devices count this
             // state even if the connection then fails.
             status = devicestatusoption.dtoUseing;
-            String s;
             if (QuanotraLs2Dll._Connection(ihandle))
             {
                 // The status string must hold at least five comma-separated fields: 0, 1, 2 and 4
                 // as text, 3 as a base-10 integer; field 5 is read as one when it is there.
-                s = QuanotraLs2Dll._GetStatusInfo(ihandle);
-                String[] t = s.Split(',');
+                String[] fields = QuanotraLs2Dll._GetStatusInfo(ihandle).Split(',');
 
-                int i = 0;
+                int statusvalue = 0;
                 // Falls back to 0 when field 5 is not a number.
                 try
                 {
-                    i = Convert.ToInt32(t[5], 10);
+                    statusvalue = Convert.ToInt32(fields[5], 10);
                 }
                 catch
                 {
-                    i = 0;
+                    statusvalue = 0;
                 }
-                deviceinfo.Machineexecute(t[0], t[1], t[2], Convert.ToInt32(t[3], 10), t[4], i, i, deviceoption.doUDP, "");
+                deviceinfo.Machineexecute(fields[0], fields[1], fields[2], Convert.ToInt32(fields[3], 10), fields[4], statusvalue, statusvalue, deviceoption.doUDP, "");
                
                 return true;
             }
