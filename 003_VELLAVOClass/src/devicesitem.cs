@@ -356,11 +356,9 @@ namespace VELLAVO.Class
         {
             try
             {
-                IntPtr ihandle;
-                
                 try
                 {
-                     ihandle= QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData);
+                    QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData);
                 }
                 catch (Exception)
                 {
