@@ -381,7 +381,7 @@ namespace VELLAVO.Class
             {
                 if ((Convert.ToUInt32(cs[i]) >= 0) && (Convert.ToUInt32(cs[i]) <= 255))
                 {
-                    nRet += Convert.ToUInt32(Convert.ToUInt32(cs[i])<<((3-i)*8));
+                    nRet += Convert.ToUInt32(cs[i])<<((3-i)*8);
                 }
                 else return nRet;
             }
