@@ -861,9 +861,9 @@ namespace VELLAVO.Class
                 pic.Dispose();
                 // Each character of the record stands for one byte (ISO-8859-1), so the text fields
                 // keep their bytes in the default encoding and the sizes keep their two bytes.
-                Encoding bytes1 = Encoding.GetEncoding(28591);
+                Encoding latin1 = Encoding.GetEncoding(28591);
                 byte[] b = System.Text.Encoding.Default.GetBytes(picid);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 // Padding only lengthens short fields. Longer values are appended whole.
                 if (b.Length < 4)
                 {
@@ -871,21 +871,21 @@ namespace VELLAVO.Class
                     messdata += Encoding.Default.GetString(b1, 0, 4 - b.Length);
                 }
                 b = System.Text.Encoding.Default.GetBytes(piccaption);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 if (b.Length < 32)
                 {
                     byte[] b1 = new byte[32 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 32 - b.Length);
                 }
                 b = BitConverter.GetBytes(Width);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 if (b.Length < 2)
                 {
                     byte[] b1 = new byte[2 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 2 - b.Length);
                 }
                 b = BitConverter.GetBytes(Height);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 if (b.Length < 2)
                 {
                     byte[] b1 = new byte[2 - b.Length];
@@ -921,7 +921,7 @@ namespace VELLAVO.Class
                 //FileMode.OpenOrCreate：打开一个已存在的文件；如果文件不存在，则创建一个新文件。
                 //FileMode.Truncate：打开一个已存在的文件，并将其清空，只保留文件头。参数FileAccess应指定为Write。
 
-                using (StreamWriter SW = new StreamWriter(filestream, bytes1))
+                using (StreamWriter SW = new StreamWriter(filestream, latin1))
                 {
                     // WriteLine adds a line break after the record.
                     SW.WriteLine(messdata);
