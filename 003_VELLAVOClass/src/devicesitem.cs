@@ -899,11 +899,9 @@ namespace VELLAVO.Class
                 using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
                 {
                     int fsLen = (int)fs.Length;
-                    // Not used further.
-                    int block = fsLen / 16;
-                    Byte[] heByte = new Byte[fsLen];
-                    fs.Read(heByte, 0, fsLen);
-                    messdata += System.Convert.ToBase64String(heByte, 0, fsLen).ToString().Trim();
+                    Byte[] filebytes = new Byte[fsLen];
+                    fs.Read(filebytes, 0, fsLen);
+                    messdata += System.Convert.ToBase64String(filebytes, 0, fsLen).Trim();
                 }
 
                 // The caption's text before its first dot becomes the file name. "apple.bmp" is
