@@ -89,7 +89,7 @@ namespace VELLAVO.Class
                 {
                     // Rows are matched by the device ID text in the first column, and only the
                     // first matching row is updated.
-                    if (l1.Text.ToString() == e.ID.ToString())
+                    if (l1.Text == e.ID.ToString())
                     {
                         switch (e.Status)
                         {
@@ -116,7 +116,7 @@ namespace VELLAVO.Class
                         l1.SubItems[3].Text = e.Position.ToString() + "/" + e.Max.ToString();
                         string err = this.errdefine1.IndexOf(e.ErrorId);
                         // Column 6 keeps its old error text when the lookup returns blank.
-                        if (err.ToString().Trim() != "") l1.SubItems[6].Text = err;
+                        if (err.Trim() != "") l1.SubItems[6].Text = err;
                         return;
                     }
                 }
