@@ -253,8 +253,8 @@ namespace VELLAVO.Class
                     {
                         if (fi0.Length == 0)
                         {
-                            string str0 = System.IO.Path.ChangeExtension(fi0.FullName, ".scr");
-                            if (File.Exists(str0)) listener.Message = str0;
+                            string scrfile = System.IO.Path.ChangeExtension(fi0.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message = scrfile;
                             else listener.Message = null;
                         }
                     }
@@ -267,8 +267,8 @@ namespace VELLAVO.Class
                     {
                         if (fi1.Length == 0)
                         {
-                            string str1 = System.IO.Path.ChangeExtension(fi1.FullName, ".scr");
-                            if (File.Exists(str1)) listener.Message01 = str1;
+                            string scrfile = System.IO.Path.ChangeExtension(fi1.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message01 = scrfile;
                             else listener.Message01 = null;
                         }
                     }
@@ -281,8 +281,8 @@ namespace VELLAVO.Class
                     {
                         if (fi2.Length == 0)
                         {
-                            string str2 = System.IO.Path.ChangeExtension(fi2.FullName, ".scr");
-                            if (File.Exists(str2)) listener.Message02 = str2;
+                            string scrfile = System.IO.Path.ChangeExtension(fi2.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message02 = scrfile;
                             else listener.Message02 = null;
                         }
                     }
@@ -295,8 +295,8 @@ namespace VELLAVO.Class
                     {
                         if (fi3.Length == 0)
                         {
-                            string str3 = System.IO.Path.ChangeExtension(fi3.FullName, ".scr");
-                            if (File.Exists(str3)) listener.Message03 = str3;
+                            string scrfile = System.IO.Path.ChangeExtension(fi3.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message03 = scrfile;
                             else listener.Message03 = null;
                         }
                     }
@@ -309,8 +309,8 @@ namespace VELLAVO.Class
                     {
                         if (fi4.Length == 0)
                         {
-                            string str4 = System.IO.Path.ChangeExtension(fi4.FullName, ".scr");
-                            if (File.Exists(str4)) listener.Message04 = str4;
+                            string scrfile = System.IO.Path.ChangeExtension(fi4.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message04 = scrfile;
                             else listener.Message04 = null;
                         }
                     }
@@ -324,8 +324,8 @@ namespace VELLAVO.Class
                         {
                             if (fi5.Length == 0)
                             {
-                                string str5 = System.IO.Path.ChangeExtension(fi5.FullName, ".scr");
-                                if (File.Exists(str5)) listener.Message05 = str5;
+                                string scrfile = System.IO.Path.ChangeExtension(fi5.FullName, ".scr");
+                                if (File.Exists(scrfile)) listener.Message05 = scrfile;
                                 else listener.Message05 = null;
                             }
                         }
@@ -339,8 +339,8 @@ namespace VELLAVO.Class
                     {
                         if (fi6.Length == 0)
                         {
-                            string str6 = System.IO.Path.ChangeExtension(fi6.FullName, ".scr");
-                            if (File.Exists(str6)) listener.Message06 = str6;
+                            string scrfile = System.IO.Path.ChangeExtension(fi6.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message06 = scrfile;
                             else listener.Message06 = null;
                         }
                     }
@@ -353,8 +353,8 @@ namespace VELLAVO.Class
                     {
                         if (fi7.Length == 0)
                         {
-                            string str7 = System.IO.Path.ChangeExtension(fi7.FullName, ".scr");
-                            if (File.Exists(str7)) listener.Message07 = str7;
+                            string scrfile = System.IO.Path.ChangeExtension(fi7.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message07 = scrfile;
                             else listener.Message07 = null;
                         }
                     }
@@ -367,8 +367,8 @@ namespace VELLAVO.Class
                     {
                         if (fi8.Length == 0)
                         {
-                            string str8 = System.IO.Path.ChangeExtension(fi8.FullName, ".scr");
-                            if (File.Exists(str8)) listener.Message08 = str8;
+                            string scrfile = System.IO.Path.ChangeExtension(fi8.FullName, ".scr");
+                            if (File.Exists(scrfile)) listener.Message08 = scrfile;
                             else listener.Message08 = null;
                         }
                     }
