@@ -136,7 +136,7 @@ namespace VELLAVO.Class
             }
             else {
                 UpdateListView((devicesitem)sender);
-                this.RefreListView(this.task1.Items);
+                this.RefreshListBox(this.task1.Items);
             }
         }
 
@@ -169,7 +169,7 @@ namespace VELLAVO.Class
             else
             {
                 RefreshListView((devicesitem)sender);
-                this.RefreListView(this.task1.Items);
+                this.RefreshListBox(this.task1.Items);
             }
         }
         private void task1_OnUpDateProgress(object sender, int Position, int Max)
@@ -209,7 +209,7 @@ namespace VELLAVO.Class
         }
         /// <summary>刷新设备列表</summary>
         /// <param name="e">设备集合</param>
-        private void RefreListView(devices e) {
+        private void RefreshListBox(devices e) {
             // The side list is rebuilt from the whole task list each time, so it always mirrors
             // task1.Items.
             this.listBox1.Items.Clear();
