@@ -397,11 +397,11 @@ namespace VELLAVO.Class
         /// </summary>
         public bool GetDeviceInfoNonThread()
         {
-            uint Addr = MakeHostToDWord(Host);
-            bool IsSuccess = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(Addr, 0, 0, ref sdkdeviceinfo);
+            uint hostaddr = MakeHostToDWord(Host);
+            bool answered = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(hostaddr, 0, 0, ref sdkdeviceinfo);
             protocoltype = (int)sdkdeviceinfo.ProtocolType;
             defaultprotocol=sdkdeviceinfo.DefaultProtocol;
-            return IsSuccess;
+            return answered;
         }
 
         /// <summary>
@@ -411,10 +411,10 @@ namespace VELLAVO.Class
         /// </summary>
         public void GetDevicesInfo()
         {
-            uint Addr = MakeHostToDWord(host);
+            uint hostaddr = MakeHostToDWord(host);
             while (!terminate)
             {
-                IsSuccess = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(Addr, 0, 0, ref sdkdeviceinfo);
+                IsSuccess = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(hostaddr, 0, 0, ref sdkdeviceinfo);
                 protocoltype = (int)sdkdeviceinfo.ProtocolType;
                 // A protocol type of 0 means the device did not answer with a usable type. State 0
                 // marks it offline; otherwise state is 2.
