@@ -14,7 +14,7 @@ namespace VELLAVO.Class
         /// <summary>
         /// One reusable item for Ping, registered with the SDK once under a fixed id.
         /// </summary>
-        private devicesitem newitem = new devicesitem("1234");
+        private devicesitem pingitem = new devicesitem("1234");
 
         /// <summary>
         /// Counts only items still marked in use. Items that finished with OK or Fail are not
@@ -211,22 +211,22 @@ namespace VELLAVO.Class
         {
             // Resets every field on the shared item, so nothing from a previous ping carries over.
             // The returned object is that same shared instance and changes on the next call.
-            newitem.MachineId = "1234";
-            newitem.Host = host;
-            newitem.Port = 5002;
-            newitem.BaudRate = baudrate;
-            newitem.CommName = portname;
-            newitem.Status = devicestatusoption.dtoNULL;
-            newitem.Mode = mode;
-            newitem.Command = QuanotraLs2Dll.tcmdname.COPRING;
-            newitem.Transactfile1 = "";
-            newitem.Transactfile2 = "";
-            newitem.Transactfile3 = "";
-            newitem.LabelIndex = 0;
-            newitem.Caption = Pub.systemstringdefine1.IndexOf("Ping...");
-            newitem.open(null, null, null);
-            if (newitem.Connection())
-                return newitem;
+            pingitem.MachineId = "1234";
+            pingitem.Host = host;
+            pingitem.Port = 5002;
+            pingitem.BaudRate = baudrate;
+            pingitem.CommName = portname;
+            pingitem.Status = devicestatusoption.dtoNULL;
+            pingitem.Mode = mode;
+            pingitem.Command = QuanotraLs2Dll.tcmdname.COPRING;
+            pingitem.Transactfile1 = "";
+            pingitem.Transactfile2 = "";
+            pingitem.Transactfile3 = "";
+            pingitem.LabelIndex = 0;
+            pingitem.Caption = Pub.systemstringdefine1.IndexOf("Ping...");
+            pingitem.open(null, null, null);
+            if (pingitem.Connection())
+                return pingitem;
             else
                 return null;
 
