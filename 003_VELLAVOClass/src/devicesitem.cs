@@ -76,7 +76,7 @@ namespace VELLAVO.Class
         private QuanotraLs2Dll.tcmdname command;
        
 
-        private string capton = "";
+        private string caption = "";
         public int LabelIndex
         {
             get { return labelindex; }
@@ -85,8 +85,8 @@ namespace VELLAVO.Class
         private int labelindex = 0;
         public string Caption
         {
-            get { return capton; }
-            set { capton = value; }
+            get { return caption; }
+            set { caption = value; }
         }
         public uint Addr
         {
@@ -115,7 +115,7 @@ namespace VELLAVO.Class
             transactfile2 = e.Transactfile2;
             transactfile3 = e.Transactfile3;
             labelindex = e.LabelIndex;
-            capton = e.Caption;
+            caption = e.Caption;
             protocoltype = e.ProtocolType;
             // Shares the other item's device info value as it was at the time of the call; later
             // polls on either item do not update the other.
@@ -195,25 +195,23 @@ namespace VELLAVO.Class
             // Marked in use before the call. UseCnt and IndexOfPortName in devices count this
             // state even if the connection then fails.
             status = devicestatusoption.dtoUseing;
-            String s;
             if (QuanotraLs2Dll._Connection(ihandle))
             {
                 // The status string must hold at least five comma-separated fields: 0, 1, 2 and 4
                 // as text, 3 as a base-10 integer; field 5 is read as one when it is there.
-                s = QuanotraLs2Dll._GetStatusInfo(ihandle);
-                String[] t = s.Split(',');
+                String[] fields = QuanotraLs2Dll._GetStatusInfo(ihandle).Split(',');
 
-                int i = 0;
+                int statusvalue = 0;
                 // Falls back to 0 when field 5 is not a number.
                 try
                 {
-                    i = Convert.ToInt32(t[5], 10);
+                    statusvalue = Convert.ToInt32(fields[5], 10);
                 }
                 catch
                 {
-                    i = 0;
+                    statusvalue = 0;
                 }
-                deviceinfo.Machineexecute(t[0], t[1], t[2], Convert.ToInt32(t[3], 10), t[4], i, i, deviceoption.doUDP, "");
+                deviceinfo.Machineexecute(fields[0], fields[1], fields[2], Convert.ToInt32(fields[3], 10), fields[4], statusvalue, statusvalue, deviceoption.doUDP, "");
                
                 return true;
             }
@@ -358,11 +356,9 @@ namespace VELLAVO.Class
         {
             try
             {
-                IntPtr ihandle;
-                
                 try
                 {
-                     ihandle= QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData);
+                    QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData);
                 }
                 catch (Exception)
                 {
@@ -385,7 +381,7 @@ namespace VELLAVO.Class
             {
                 if ((Convert.ToUInt32(cs[i]) >= 0) && (Convert.ToUInt32(cs[i]) <= 255))
                 {
-                    nRet += Convert.ToUInt32(Convert.ToUInt32(cs[i])<<((3-i)*8));
+                    nRet += Convert.ToUInt32(cs[i])<<((3-i)*8);
                 }
                 else return nRet;
             }
@@ -401,11 +397,11 @@ namespace VELLAVO.Class
         /// </summary>
         public bool GetDeviceInfoNonThread()
         {
-            uint Addr = MakeHostToDWord(Host);
-            bool IsSuccess = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(Addr, 0, 0, ref sdkdeviceinfo);
+            uint hostaddr = MakeHostToDWord(Host);
+            bool answered = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(hostaddr, 0, 0, ref sdkdeviceinfo);
             protocoltype = (int)sdkdeviceinfo.ProtocolType;
             defaultprotocol=sdkdeviceinfo.DefaultProtocol;
-            return IsSuccess;
+            return answered;
         }
 
         /// <summary>
@@ -415,10 +411,10 @@ namespace VELLAVO.Class
         /// </summary>
         public void GetDevicesInfo()
         {
-            uint Addr = MakeHostToDWord(host);
+            uint hostaddr = MakeHostToDWord(host);
             while (!terminate)
             {
-                IsSuccess = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(Addr, 0, 0, ref sdkdeviceinfo);
+                IsSuccess = QuanotraLs2Dll.QuanotraSDK_GetDevicesInfo(hostaddr, 0, 0, ref sdkdeviceinfo);
                 protocoltype = (int)sdkdeviceinfo.ProtocolType;
                 // A protocol type of 0 means the device did not answer with a usable type. State 0
                 // marks it offline; otherwise state is 2.
@@ -865,9 +861,9 @@ namespace VELLAVO.Class
                 pic.Dispose();
                 // Each character of the record stands for one byte (ISO-8859-1), so the text fields
                 // keep their bytes in the default encoding and the sizes keep their two bytes.
-                Encoding bytes1 = Encoding.GetEncoding(28591);
+                Encoding latin1 = Encoding.GetEncoding(28591);
                 byte[] b = System.Text.Encoding.Default.GetBytes(picid);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 // Padding only lengthens short fields. Longer values are appended whole.
                 if (b.Length < 4)
                 {
@@ -875,21 +871,21 @@ namespace VELLAVO.Class
                     messdata += Encoding.Default.GetString(b1, 0, 4 - b.Length);
                 }
                 b = System.Text.Encoding.Default.GetBytes(piccaption);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 if (b.Length < 32)
                 {
                     byte[] b1 = new byte[32 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 32 - b.Length);
                 }
                 b = BitConverter.GetBytes(Width);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 if (b.Length < 2)
                 {
                     byte[] b1 = new byte[2 - b.Length];
                     messdata += Encoding.Default.GetString(b1, 0, 2 - b.Length);
                 }
                 b = BitConverter.GetBytes(Height);
-                messdata += bytes1.GetString(b, 0, b.Length);
+                messdata += latin1.GetString(b, 0, b.Length);
                 if (b.Length < 2)
                 {
                     byte[] b1 = new byte[2 - b.Length];
@@ -903,11 +899,9 @@ namespace VELLAVO.Class
                 using (FileStream fs = new FileStream(filename, FileMode.Open, FileAccess.Read))
                 {
                     int fsLen = (int)fs.Length;
-                    // Not used further.
-                    int block = fsLen / 16;
-                    Byte[] heByte = new Byte[fsLen];
-                    fs.Read(heByte, 0, fsLen);
-                    messdata += System.Convert.ToBase64String(heByte, 0, fsLen).ToString().Trim();
+                    Byte[] filebytes = new Byte[fsLen];
+                    fs.Read(filebytes, 0, fsLen);
+                    messdata += System.Convert.ToBase64String(filebytes, 0, fsLen).Trim();
                 }
 
                 // The caption's text before its first dot becomes the file name. "apple.bmp" is
@@ -925,7 +919,7 @@ namespace VELLAVO.Class
                 //FileMode.OpenOrCreate：打开一个已存在的文件；如果文件不存在，则创建一个新文件。
                 //FileMode.Truncate：打开一个已存在的文件，并将其清空，只保留文件头。参数FileAccess应指定为Write。
 
-                using (StreamWriter SW = new StreamWriter(filestream, bytes1))
+                using (StreamWriter SW = new StreamWriter(filestream, latin1))
                 {
                     // WriteLine adds a line break after the record.
                     SW.WriteLine(messdata);
