@@ -132,7 +132,7 @@ namespace VELLAVO.Class
                 {
                     // Weights the middle byte twice, so the sum runs 0 to 1020; 512 or more counts
                     // as light, e.g. 100+2*150+100=500 leaves the bit clear.
-                    if (*ps+(*(byte *)(ps+1))*2+(*(byte *)(ps+2))>=2*256 ) { data += (byte)(1 << bit); }
+                    if (*ps+(*(ps+1))*2+(*(ps+2))>=2*256 ) { data += (byte)(1 << bit); }
                     if (bit == 0)
                     {                      
                         *pd =data;
@@ -146,7 +146,7 @@ namespace VELLAVO.Class
 
                 // Writes the partial last byte of a row whose width is not a multiple of 8; its
                 // unused low bits stay 0.
-                if (bit != 7) {*pd = (byte)( data );}
+                if (bit != 7) {*pd = data;}
             }
             SrcImg.UnlockBits(bmData);
             DesImg.UnlockBits(dmData);

@@ -86,7 +86,7 @@ namespace VELLAVO.Class
             hRule.Unit = RuleAndGrid.scaletype.pixel;
             // Rulers sit in the same panel as the label and are offset by 40 so they line up
             // beside the label placed at 60,60.
-            pnl.Controls.Add((Control)hRule);
+            pnl.Controls.Add(hRule);
             hRule.Enabled = false;
             fRule = new RuleAndGrid();
             fRule.Left = 0;

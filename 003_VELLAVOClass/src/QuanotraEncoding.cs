@@ -41,7 +41,7 @@ namespace VELLAVO.Class
             // The value is stored big-endian: 1234 with count 2 gives "04d2" and the bytes 0x04,
             // 0xD2. Only the first count*2 hex digits are written, so the value must fit in count
             // bytes.
-            d = Convert.ToString(value, 16).PadLeft(count * 2, '0').ToString();
+            d = Convert.ToString(value, 16).PadLeft(count * 2, '0');
             for (int i = 0; i < count; ++i)
             {
                 o = d.Substring(i * 2, 2);
@@ -176,7 +176,7 @@ namespace VELLAVO.Class
             for (int i = 0; i < count; ++i)
             {
                 // Bytes are joined most significant first, matching DataToBufferBin.
-                x += Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0').ToString();
+                x += Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0');
             }
             value = Convert.ToInt64(x, 16);
             return true;
@@ -361,7 +361,7 @@ namespace VELLAVO.Class
                             // it back at 279 gives 12.34. Floor also rounds negative values
                             // further down. The product is taken in decimal, so 0.29 gives 29, not
                             // the 28 a double product (28.999...) would floor to.
-                            string strbfdata = System.Math.Floor((decimal)Convert.ToDouble(value) * (decimal)System.Math.Pow(10, Convert.ToDouble((int)idec))).ToString();
+                            string strbfdata = System.Math.Floor((decimal)Convert.ToDouble(value) * (decimal)System.Math.Pow(10, Convert.ToDouble(idec))).ToString();
                             return DataToBufferBin(Convert.ToInt64(strbfdata, 10), ref buf, offset, count, idec);
                         case DataType.dtDATE:
                             return DataToBufferDate((DateTime)value, ref buf, offset, count);
@@ -530,11 +530,11 @@ namespace VELLAVO.Class
             int count = strs.Length;
             for (int i = 0; i < count; ++i)
             {
-                int id = Convert.ToInt32(Pub.Decode(strs[i].ToString()));
+                int id = Convert.ToInt32(Pub.Decode(strs[i]));
                 // Slots run from 0 to 19. An id above 19 stops loading all remaining entries, not
                 // just this one.
                 if (id > 19) return;
-                string txt = inifile.IniReadValue("FontSize", strs[i].ToString(), "");
+                string txt = inifile.IniReadValue("FontSize", strs[i], "");
                 if (txt == string.Empty)
                 {
                     continue;

@@ -94,7 +94,7 @@ namespace VELLAVO.Class
         	switch (texttype){
         	case QuanotraTextType.attInt:
         	case QuanotraTextType.attDouble:
-                    string s=this.Text .ToString ();
+                    string s=this.Text;
                     double x;
                     // Text that is not a number (e.g. pasted) is left as it is.
                     if (s.Trim ()!="" && double.TryParse (s, out x)){
@@ -125,7 +125,7 @@ namespace VELLAVO.Class
          	    // pressed, not whether the text already holds one.
          	    char ch=Convert.ToChar (Thread .CurrentThread .CurrentCulture.NumberFormat.NumberDecimalSeparator);
          	    if(e.KeyChar ==ch){
-                    string s=this.Text.ToString ();
+                    string s=this.Text;
                     if (s.IndexOf (ch)!=-1){
                     	nonNumberEntered=true;
                     }
