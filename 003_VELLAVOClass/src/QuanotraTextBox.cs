@@ -48,7 +48,7 @@ namespace VELLAVO.Class
                      // attAsc accepts only the keypad digit keys (KeyValue 96 to 105); every other
                      // key, Backspace included, is blocked.
                      case QuanotraTextType.attAsc:
-                	if(e.KeyValue>=96 && e.KeyValue<=105){
+                	if(e.KeyValue>=(int)Keys.NumPad0 && e.KeyValue<=(int)Keys.NumPad9){
                          }
                          else{
                     	nonNumberEntered=true;
@@ -58,7 +58,7 @@ namespace VELLAVO.Class
                          // attInt accepts top-row digits, keypad digits and Backspace; nothing
                          // else, so no sign or separator can be typed.
                          if((e.KeyCode < Keys.D0 || e.KeyCode> Keys.D9) 
-                    		|| (e.KeyValue < 48 || e.KeyValue > 57) )
+                    		|| (e.KeyValue < (int)Keys.D0 || e.KeyValue > (int)Keys.D9) )
                          {
                              if((e.KeyCode < Keys.NumPad0 || e.KeyCode> Keys.NumPad9) ) {
                                  if(e.KeyCode != Keys.Back){
