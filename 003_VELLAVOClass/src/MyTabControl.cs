@@ -201,8 +201,7 @@ namespace VELLAVO.Class
                     e.Graphics.DrawRectangle(closePen, myTabRect);
                 }
                 //填充背景
-                Color colorrect = e.State == DrawItemState.Selected ? Color.White : Color.White;
-                using (Brush brush = new SolidBrush(colorrect))
+                using (Brush brush = new SolidBrush(Color.White))
                 {
                     e.Graphics.FillRectangle(brush, myTabRect);
                 }
@@ -214,9 +213,7 @@ namespace VELLAVO.Class
                     imagerect = new Rectangle(myTabRect.X, 3, CLOSE_SIZE, CLOSE_SIZE);
                     e.Graphics.DrawImage(img, imagerect);
                     img.Dispose();
-                    Pen pen;
-                    pen = null;
-                    pen = new Pen(Color.FromName("Gray"), 1);
+                    Pen pen = new Pen(Color.FromName("Gray"), 1);
                     // The close box gets a thicker yellow frame only when the pointer is over it
                     // on this tab.
                     if (isCheckCloseImage && selectpage== e.Index) { pen.Dispose(); pen = new Pen(Color.Yellow, 2); }
@@ -240,7 +237,6 @@ namespace VELLAVO.Class
         public MyTabPage Add(LabelVersion ver,int labelindex, int width, int height,int labelmode=0)
         {
             MyTabPage item;
-            int n=this.TabPages.Count + 1;
             if (labelindex < 8)
             {
                 item = new MyTabPage(ver,labelindex, (labelindex +1).ToString() + arrCap[labelindex] + "  ",labelmode);
@@ -279,7 +275,7 @@ namespace VELLAVO.Class
         {
             // Creates an empty page first and then loads into it; the file's own label index
             // decides the tab caption afterwards.
-            MyTabPage item = this.Add((LabelVersion)Enum.Parse(typeof(LabelVersion),"lvM3Label"),0, 0, 0,0);           
+            MyTabPage item = this.Add(LabelVersion.lvM3Label,0, 0, 0,0);           
             item.FileName = filename;
             item.Label.Clear();
             item.Label.LoadToFile(filename, LoadDataOption.loNULL);
@@ -317,7 +313,7 @@ namespace VELLAVO.Class
             {
                 if (LabelFormatConvert.PrepareLabel(filename))
                 {
-                    MyTabPage item =this.Add((LabelVersion)Enum.Parse(typeof(LabelVersion), "lvM3Label"), 0, 0, 0);
+                    MyTabPage item =this.Add(LabelVersion.lvM3Label, 0, 0, 0);
                     item.Label.Clear();
                     item.Label.Width = LabelFormatConvert.LabelWidth();
                     item.Label.Height = LabelFormatConvert.LabelHeight();
