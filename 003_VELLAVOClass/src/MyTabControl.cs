@@ -191,7 +191,7 @@ namespace VELLAVO.Class
                    SystemBrushes.ControlText, myTabRect.X  + 2, myTabRect.Y + 2);
                 #region 绘制关闭快
                 //绘制关闭快
-                using (Pen closePen = new Pen(Color.FromArgb(CLOSE_SIZE, Color.Gray)))
+                using (Pen closePen = new Pen(Color.FromArgb(15, Color.Gray)))
                 {
                     // Moves the rectangle to the right end of the tab, 3 pixels in from the edge
                     // and 2 down, then shrinks it to the close box.
