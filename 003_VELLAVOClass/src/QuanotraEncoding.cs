@@ -25,13 +25,11 @@ namespace VELLAVO.Class
         /// </summary>
         public byte Hi(int val) //取高八位
         {
-            ushort value = (ushort)val;
-            return Hi(value);
+            return Hi((ushort)val);
         }
         public byte Lo(int val)//取低八位
         {
-            ushort value = (ushort)val;
-            return Lo(value);
+            return Lo((ushort)val);
         }
         //数字转化为缓存内容
         private bool DataToBufferBin(long value, ref byte[] Buf, int offset, int count, int iDec)
@@ -79,7 +77,6 @@ namespace VELLAVO.Class
             // 0x01, 0x23. For text longer than count*2, only its leading characters are kept.
             value = value.PadLeft(count * 2, '0');
 
-            string v = value;
             string x = null;
             for (int i = 0; i < count; ++i)
             {
@@ -87,7 +84,7 @@ namespace VELLAVO.Class
                 {
                     break;
                 }
-                x = v.Substring(i * 2, 2);
+                x = value.Substring(i * 2, 2);
                 Buf[offset + i] = (byte)(Convert.ToInt16(x, 16));
             }
             return true;
@@ -524,8 +521,7 @@ namespace VELLAVO.Class
         private fontRecord[] fonts = new fontRecord[20];
         public LabelFontDef()
         {
-            string lang = Pub.CurrentlyLanguage; ;
-            inifiles inifile = new inifiles(lang);
+            inifiles inifile = new inifiles(Pub.CurrentlyLanguage);
             string[] strs = inifile.GetIdents("FontSize");
             int count = strs.Length;
             for (int i = 0; i < count; ++i)
