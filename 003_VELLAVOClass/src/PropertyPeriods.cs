@@ -32,12 +32,11 @@ namespace VELLAVO.Class
             
             for (int i = 0; i < strs.Length; i++)
             {
-                string s = strs[i];
-                string[] strsss = s.Split(',');
+                string[] parts = strs[i].Split(',');
                 // Each entry is "caption,flag" with only "1" meaning in use; an entry without a
                 // comma throws.
-                bool b = (strsss[1].ToString()=="1")?true:false ;
-                AddPropertyPeriod(b , strsss[0]);
+                bool b = parts[1]=="1";
+                AddPropertyPeriod(b , parts[0]);
             }
         }
 
