@@ -12,7 +12,7 @@ namespace VELLAVO.Class
     /// </summary>
     public class Element:List<ElementItems>
     {
-        static bool az;
+        static bool hidden;
         /// <summary>
         /// Every group defaults to lvM3Label. Only the old-label groups at the end pass lvOLDLabel
         /// explicitly.
@@ -661,7 +661,7 @@ namespace VELLAVO.Class
         /// Static, so the flag is shared by every Element instance rather than stored per
         /// catalogue.
         /// </summary>
-        public static bool hide { get => az; set => az = value; }
+        public static bool hide { get => hidden; set => hidden = value; }
 
         /// <summary>
         /// Matches the group's enum Type by its ToString() name, for example "eltPrice", and
@@ -760,13 +760,13 @@ namespace VELLAVO.Class
             {
                 string[] items = line.Split(',');
                 
-                ElementItems  i = IndexOfName(items[0]);
-                if (i != null)
+                ElementItems  group = IndexOfName(items[0]);
+                if (group != null)
                 {
-                    i.Row = Convert.ToInt32(items[1],10);
-                    i.Index = Convert.ToInt32(items[2],10);
-                    i.X =Convert.ToInt32( items[3],10);
-                    i.Y = Convert.ToInt32(items[4],10);
+                    group.Row = Convert.ToInt32(items[1],10);
+                    group.Index = Convert.ToInt32(items[2],10);
+                    group.X =Convert.ToInt32( items[3],10);
+                    group.Y = Convert.ToInt32(items[4],10);
 
                 }
 
@@ -795,17 +795,17 @@ namespace VELLAVO.Class
 
                 // The key is the enum's integer value, not its name, so reordering
                 // ElementLabelType changes which translation each group picks up.
-                int v1 = (int)el.Type;
-                el.Caption = ls.IniReadValue("Elements", Pub.Encode(v1.ToString()), el.Caption);
+                int typeValue = (int)el.Type;
+                el.Caption = ls.IniReadValue("Elements", Pub.Encode(typeValue.ToString()), el.Caption);
                 for (int j = 0; j < el.Count; j++)
                 {
                     ElementItem e = el[j];
-                    string ss = ls.IniReadValue("Element", Pub.Encode(e.Id.ToString()), e.Caption);
+                    string caption = ls.IniReadValue("Element", Pub.Encode(e.Id.ToString()), e.Caption);
                      // A blank or whitespace-only translation is ignored, so the constructor
                      // caption survives instead of the field showing an empty name.
-                     if (ss.Trim() != "")
+                     if (caption.Trim() != "")
                      {
-                         e.Caption = ss;
+                         e.Caption = caption;
                      }
                 }
             }
