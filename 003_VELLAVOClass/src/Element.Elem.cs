@@ -26,7 +26,7 @@ namespace VELLAVO.Class
         }
         /// <summary>
         /// Each Element instance has its own PropertyPeriodBars. Its IndexOf result for a category
-        /// is passed as the property index of every item in that category.
+        /// is passed as the Visibles list of every item in that category.
         /// </summary>
         PropertyPeriodBars  ppbar1=new PropertyPeriodBars();
 

@@ -355,7 +355,7 @@ namespace VELLAVO.Class
                         case DataType.dtBIN:
                             // Scales the value by 10^idec and floors it, so the device stores an
                             // integer. For example, 12.345 with idec 2 becomes 1234, and reading
-                            // it back at 279 gives 12.34. Floor also rounds negative values
+                            // it back gives 12.34. Floor also rounds negative values
                             // further down. The product is taken in decimal, so 0.29 gives 29, not
                             // the 28 a double product (28.999...) would floor to.
                             string strbfdata = System.Math.Floor((decimal)Convert.ToDouble(value) * (decimal)System.Math.Pow(10, Convert.ToDouble(idec))).ToString();
