@@ -25,13 +25,11 @@ namespace VELLAVO.Class
         /// </summary>
         public byte Hi(int val) //取高八位
         {
-            ushort value = (ushort)val;
-            return Hi(value);
+            return Hi((ushort)val);
         }
         public byte Lo(int val)//取低八位
         {
-            ushort value = (ushort)val;
-            return Lo(value);
+            return Lo((ushort)val);
         }
         //数字转化为缓存内容
         private bool DataToBufferBin(long value, ref byte[] Buf, int offset, int count, int iDec)
@@ -41,7 +39,7 @@ namespace VELLAVO.Class
             // The value is stored big-endian: 1234 with count 2 gives "04d2" and the bytes 0x04,
             // 0xD2. Only the first count*2 hex digits are written, so the value must fit in count
             // bytes.
-            d = Convert.ToString(value, 16).PadLeft(count * 2, '0').ToString();
+            d = Convert.ToString(value, 16).PadLeft(count * 2, '0');
             for (int i = 0; i < count; ++i)
             {
                 o = d.Substring(i * 2, 2);
@@ -79,7 +77,6 @@ namespace VELLAVO.Class
             // 0x01, 0x23. For text longer than count*2, only its leading characters are kept.
             value = value.PadLeft(count * 2, '0');
 
-            string v = value;
             string x = null;
             for (int i = 0; i < count; ++i)
             {
@@ -87,7 +84,7 @@ namespace VELLAVO.Class
                 {
                     break;
                 }
-                x = v.Substring(i * 2, 2);
+                x = value.Substring(i * 2, 2);
                 Buf[offset + i] = (byte)(Convert.ToInt16(x, 16));
             }
             return true;
@@ -176,7 +173,7 @@ namespace VELLAVO.Class
             for (int i = 0; i < count; ++i)
             {
                 // Bytes are joined most significant first, matching DataToBufferBin.
-                x += Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0').ToString();
+                x += Convert.ToString(Buf[offset + i], 16).PadLeft(2, '0');
             }
             value = Convert.ToInt64(x, 16);
             return true;
@@ -358,10 +355,10 @@ namespace VELLAVO.Class
                         case DataType.dtBIN:
                             // Scales the value by 10^idec and floors it, so the device stores an
                             // integer. For example, 12.345 with idec 2 becomes 1234, and reading
-                            // it back at 279 gives 12.34. Floor also rounds negative values
+                            // it back gives 12.34. Floor also rounds negative values
                             // further down. The product is taken in decimal, so 0.29 gives 29, not
                             // the 28 a double product (28.999...) would floor to.
-                            string strbfdata = System.Math.Floor((decimal)Convert.ToDouble(value) * (decimal)System.Math.Pow(10, Convert.ToDouble((int)idec))).ToString();
+                            string strbfdata = System.Math.Floor((decimal)Convert.ToDouble(value) * (decimal)System.Math.Pow(10, Convert.ToDouble(idec))).ToString();
                             return DataToBufferBin(Convert.ToInt64(strbfdata, 10), ref buf, offset, count, idec);
                         case DataType.dtDATE:
                             return DataToBufferDate((DateTime)value, ref buf, offset, count);
@@ -524,17 +521,16 @@ namespace VELLAVO.Class
         private fontRecord[] fonts = new fontRecord[20];
         public LabelFontDef()
         {
-            string lang = Pub.CurrentlyLanguage; ;
-            inifiles inifile = new inifiles(lang);
+            inifiles inifile = new inifiles(Pub.CurrentlyLanguage);
             string[] strs = inifile.GetIdents("FontSize");
             int count = strs.Length;
             for (int i = 0; i < count; ++i)
             {
-                int id = Convert.ToInt32(Pub.Decode(strs[i].ToString()));
+                int id = Convert.ToInt32(Pub.Decode(strs[i]));
                 // Slots run from 0 to 19. An id above 19 stops loading all remaining entries, not
                 // just this one.
                 if (id > 19) return;
-                string txt = inifile.IniReadValue("FontSize", strs[i].ToString(), "");
+                string txt = inifile.IniReadValue("FontSize", strs[i], "");
                 if (txt == string.Empty)
                 {
                     continue;

@@ -48,7 +48,7 @@ namespace VELLAVO.Class
                      // attAsc accepts only the keypad digit keys (KeyValue 96 to 105); every other
                      // key, Backspace included, is blocked.
                      case QuanotraTextType.attAsc:
-                	if(e.KeyValue>=96 && e.KeyValue<=105){
+                	if(e.KeyValue>=(int)Keys.NumPad0 && e.KeyValue<=(int)Keys.NumPad9){
                          }
                          else{
                     	nonNumberEntered=true;
@@ -58,7 +58,7 @@ namespace VELLAVO.Class
                          // attInt accepts top-row digits, keypad digits and Backspace; nothing
                          // else, so no sign or separator can be typed.
                          if((e.KeyCode < Keys.D0 || e.KeyCode> Keys.D9) 
-                    		|| (e.KeyValue < 48 || e.KeyValue > 57) )
+                    		|| (e.KeyValue < (int)Keys.D0 || e.KeyValue > (int)Keys.D9) )
                          {
                              if((e.KeyCode < Keys.NumPad0 || e.KeyCode> Keys.NumPad9) ) {
                                  if(e.KeyCode != Keys.Back){
@@ -94,7 +94,7 @@ namespace VELLAVO.Class
         	switch (texttype){
         	case QuanotraTextType.attInt:
         	case QuanotraTextType.attDouble:
-                    string s=this.Text .ToString ();
+                    string s=this.Text;
                     double x;
                     // Text that is not a number (e.g. pasted) is left as it is.
                     if (s.Trim ()!="" && double.TryParse (s, out x)){
@@ -125,7 +125,7 @@ namespace VELLAVO.Class
          	    // pressed, not whether the text already holds one.
          	    char ch=Convert.ToChar (Thread .CurrentThread .CurrentCulture.NumberFormat.NumberDecimalSeparator);
          	    if(e.KeyChar ==ch){
-                    string s=this.Text.ToString ();
+                    string s=this.Text;
                     if (s.IndexOf (ch)!=-1){
                     	nonNumberEntered=true;
                     }
