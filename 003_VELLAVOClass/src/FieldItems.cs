@@ -299,12 +299,12 @@ namespace VELLAVO.Class
             for (ri = 0; ri < dt.Rows.Count; ri++)
             {
                 System.Data.DataRow dr = dt.Rows[ri];
-                AddFieldItem(Convert.ToInt32(dr["fieldindex"].ToString().ToString()),
+                AddFieldItem(Convert.ToInt32(dr["fieldindex"].ToString()),
                 dr["fieldname"].ToString(),
                 Convert.ToInt32(dr["exteriorfieldindex"].ToString()),
                 "",
                 (ExpressionsOption)Convert.ToInt32(dr["expressions"].ToString()),
-                dr["fieldvalue"].ToString().ToString(),
+                dr["fieldvalue"].ToString(),
                 dr["fieldtype"].ToString());
             }
         }
@@ -339,7 +339,7 @@ namespace VELLAVO.Class
 
             byte[] valbyte = Encoding.Default.GetBytes(valStr);
 
-            for (int fieldIndex = 0; fieldIndex < (int)iLen.Length; fieldIndex++)
+            for (int fieldIndex = 0; fieldIndex < iLen.Length; fieldIndex++)
             {
                 int fLen = iLen[fieldIndex];
                 byte[] fByte = new byte[fLen];
@@ -353,7 +353,7 @@ namespace VELLAVO.Class
                 valSB.Append((char)9);
             }
 
-            return valSB.ToString().Substring(0, valSB.ToString().Length - 1); ;
+            return valSB.ToString().Substring(0, valSB.ToString().Length - 1);
 
         }
 
