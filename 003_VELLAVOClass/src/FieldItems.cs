@@ -482,8 +482,8 @@ namespace VELLAVO.Class
                         {
                             if (bOldData)
                             {
-                                decimal a1 = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
-                                insertSQL = insertSQL + a1.ToString().Replace(",", ".") + ",";
+                                decimal price = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
+                                insertSQL = insertSQL + price.ToString().Replace(",", ".") + ",";
                             }
                             else
                             {
@@ -741,8 +741,8 @@ namespace VELLAVO.Class
                             {
                                 if (bOldData)
                                 {
-                                    decimal a1 = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
-                                    insertSQL = insertSQL + a1.ToString().Replace(",", ".") + ",";
+                                    decimal price = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
+                                    insertSQL = insertSQL + price.ToString().Replace(",", ".") + ",";
                                 }
                                 else
                                 {
@@ -821,13 +821,13 @@ namespace VELLAVO.Class
                 App.Quit();
                 App = null;
                 OleDbConnection _conn;
-                string cc;
+                string connectionString;
                 if (System.IO.Path.GetExtension(filePath).ToUpper() == ".XLSX")
-                    cc = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
+                    connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
                 else
-                     cc = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
+                     connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
                 
-                _conn = new OleDbConnection(cc);
+                _conn = new OleDbConnection(connectionString);
                 try
                 {
 
@@ -835,8 +835,8 @@ namespace VELLAVO.Class
                 }
                 catch
                 {
-                    cc ="Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
-                    _conn = new OleDbConnection(cc);
+                    connectionString ="Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
+                    _conn = new OleDbConnection(connectionString);
                     try
                     {
                     _conn.Open();
