@@ -208,15 +208,15 @@ namespace VELLAVO.Class
                     }
                 case DataTypeOption.dtoText:
                     {
-                        StreamReader srold = new StreamReader(filename, Encoding.Default);
+                        StreamReader reader = new StreamReader(filename, Encoding.Default);
                         try{
-                        int bi = 0;
+                        int lineindex = 0;
 
                         //读入所有记录
 
                         bCanel = false;
-                        string stmp = srold.ReadToEnd();
-                        string[] vals = stmp.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                        string text = reader.ReadToEnd();
+                        string[] vals = text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
                         db1.DataLayer1.BeginTransaction();
                         db1.PostRow("delete from PLU");
@@ -230,7 +230,7 @@ namespace VELLAVO.Class
 
                             for (int rows = this.headerlines; rows < vals.Length; rows++)
                             {
-                                bi = rows;
+                                lineindex = rows;
                                 string val = vals[rows];
                                 if (val.IndexOf('\n') >= 0) val = val.Substring(val.IndexOf('\n') + 1);
                                 if (val == "") continue;
@@ -250,7 +250,7 @@ namespace VELLAVO.Class
                             }
                         }catch(Exception e)
                         {
-                            MessageBox.Show("[" + bi.ToString() +"]"+e.Message );
+                            MessageBox.Show("[" + lineindex.ToString() +"]"+e.Message );
                             db1.DataLayer1.RollbackTransaction();
                         }
                         finally
@@ -262,7 +262,7 @@ namespace VELLAVO.Class
                         }
                         }finally
 	                    {
-                            if(srold!=null) srold.Dispose();
+                            if(reader!=null) reader.Dispose();
 	                    }
                         break;
                           
@@ -417,10 +417,10 @@ namespace VELLAVO.Class
                 {
                     if (item.ExteriorFieldIndex <= vals.Length)
                     {
-                        string val1 = vals[item.ExteriorFieldIndex - 1];
-                        if (val1.Trim() != "" || item.FieldValue!="0")
+                        string columnvalue = vals[item.ExteriorFieldIndex - 1];
+                        if (columnvalue.Trim() != "" || item.FieldValue!="0")
                         {
-                            item.FieldValue = val1.Trim() == "" && item.FieldType.Trim() != "System.String" ? "0" : val1;
+                            item.FieldValue = columnvalue.Trim() == "" && item.FieldType.Trim() != "System.String" ? "0" : columnvalue;
                         }
                     }
                 }
