@@ -38,11 +38,10 @@ namespace VELLAVO.Class
         {
             using (IDataLayer datalayer1 = Wisdor.DataAccessLayer.DataLayer.GetInstance(DatabaseTypes.MsSql, connectionString, false))
             {
-                System.Data.DataTable dataTable = datalayer1.ExecuteDataTable(queryString);              
+                return datalayer1.ExecuteDataTable(queryString);
 
                 
 
-                return dataTable;
             }
 
         }
@@ -60,8 +59,7 @@ namespace VELLAVO.Class
         {
             using (IDataLayer datalayer1 = Wisdor.DataAccessLayer.DataLayer.GetInstance(DatabaseTypes.MsSql, connectionString, false))
             {
-                System.Data.DataTable dataTable = datalayer1.ExecuteDataTable(queryString);
-                return dataTable.Rows.Count;
+                return datalayer1.ExecuteDataTable(queryString).Rows.Count;
                 
                 
             }
