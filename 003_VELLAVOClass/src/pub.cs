@@ -45,8 +45,7 @@ namespace VELLAVO.Class
                 sVal = str.Substring(i * 2, 2);
                 val[i] = Convert.ToByte(sVal, 16);
             }
-            string s = System.Text.Encoding.Default.GetString(val);
-            return s;
+            return System.Text.Encoding.Default.GetString(val);
         }
         /// <summary>
         /// 转16进制
@@ -208,8 +207,7 @@ namespace VELLAVO.Class
             get { 
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                string projectid = oInifile.IniReadValue("default", "Project", "");
-                return projectid;
+                return oInifile.IniReadValue("default", "Project", "");
             }
         }
         /// <summary>
@@ -222,9 +220,8 @@ namespace VELLAVO.Class
                 //当前路径
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                int includestation =Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", "0"));
+                return Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", "0"));
 
-                return includestation;
             }
 
         }
@@ -236,8 +233,7 @@ namespace VELLAVO.Class
             get {
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                int languageid = Convert.ToInt32(oInifile.IniReadValue("default", "Languageid", "0"));
-                return languageid; 
+                return Convert.ToInt32(oInifile.IniReadValue("default", "Languageid", "0"));
             }
             set {
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
