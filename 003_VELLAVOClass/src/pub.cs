@@ -630,8 +630,8 @@ namespace VELLAVO.Class
                 col = 0;
                 for (int i = 0; i < SrcWidth; i++)
                 {
-                    bool tmp = (((ptrSrcImg[0]) + (ptrSrcImg[1] << 1) + ptrSrcImg[2]) >= 512 ? true : false);
-                    if ((tmp))
+                    bool bright = ((ptrSrcImg[0]) + (ptrSrcImg[1] << 1) + ptrSrcImg[2]) >= 512;
+                    if (bright)
                     {
                         col += 1 << widthbit;
                     }
