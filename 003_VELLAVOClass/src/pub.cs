@@ -531,39 +531,39 @@ namespace VELLAVO.Class
         }
         private static void IsEanbled(Control oCtr, ControlOption mode)
         {
-            bool a = true;
+            bool enable = true;
             if (oCtr is TextBox || oCtr is CheckBox || oCtr is ComboBox || oCtr is DateTimePicker || oCtr is Button || oCtr is GroupBox || oCtr is RadioButton)
             {
                 switch (mode)
                 {
                     case ControlOption.coBrowse:
-                        oCtr.Enabled = !a;
+                        oCtr.Enabled = !enable;
                         break;
                     case ControlOption.coAppend:
-                        oCtr.Enabled = a;
+                        oCtr.Enabled = enable;
                         break;
                     case ControlOption.coEdit:
                         if (oCtr.Tag != null)
                         {
                             if (oCtr.Tag.ToString() == "1")
                             {
-                                oCtr.Enabled = !a;
+                                oCtr.Enabled = !enable;
                             }
                             else
                             {
-                                oCtr.Enabled = a;
+                                oCtr.Enabled = enable;
                             }
                         }
                         else
                         {
-                            oCtr.Enabled = a;
+                            oCtr.Enabled = enable;
                         }
                         break;
                     case ControlOption.coSave:
-                        oCtr.Enabled = !a;
+                        oCtr.Enabled = !enable;
                         break;
                     case ControlOption.coCancel:
-                        oCtr.Enabled = !a;
+                        oCtr.Enabled = !enable;
                         break;
                 }
                 if (oCtr.Tag != null)
@@ -574,7 +574,7 @@ namespace VELLAVO.Class
                             oCtr.Enabled = true;// 总是执行
                             break;
                         case "2":      // 只能浏览
-                            oCtr.Enabled = !a;
+                            oCtr.Enabled = !enable;
                             break;
                     }
 
