@@ -74,16 +74,16 @@ namespace VELLAVO.Class
         /// breaks its translation. Blank or whitespace-only values keep the built-in text; the
         /// stored value itself is taken untrimmed.
         /// </summary>
-        private void LoadLanguage(string serion)
+        private void LoadLanguage(string section)
         {
-            inifiles l = new inifiles(Pub.CurrentlyLanguage);
+            inifiles ini = new inifiles(Pub.CurrentlyLanguage);
             for (int i = 0; i < this.Count; i++)
             {
-                SystemStringDefine od = this[i];
-                string oldtxt = l.IniReadValue(serion, Pub.Encode(od.Id.ToString()), "");
-                if (oldtxt.Trim() != "")
+                SystemStringDefine define = this[i];
+                string text = ini.IniReadValue(section, Pub.Encode(define.Id.ToString()), "");
+                if (text.Trim() != "")
                 {
-                    od.Caption = oldtxt;
+                    define.Caption = text;
                 }
             }
         }
@@ -342,10 +342,10 @@ namespace VELLAVO.Class
     {
         public void AddDefine(int id, string caption)
         {
-            ErrDefine l = new ErrDefine();
-            l.Id = id;
-            l.Caption = caption;
-            this.Add(l);
+            ErrDefine define = new ErrDefine();
+            define.Id = id;
+            define.Caption = caption;
+            this.Add(define);
         }
 
         /// <summary>
@@ -369,14 +369,14 @@ namespace VELLAVO.Class
         /// </summary>
         private void LoadLanguage()
         {
-            inifiles l = new inifiles(Pub.CurrentlyLanguage);
+            inifiles ini = new inifiles(Pub.CurrentlyLanguage);
             for (int i = 0; i < this.Count; i++)
             {
-                ErrDefine old = this[i];
-                string oldtxt = l.IniReadValue("ErrDefines", Pub.Encode(old.Id.ToString()), "");
-                if (oldtxt.Trim() != "")
+                ErrDefine define = this[i];
+                string text = ini.IniReadValue("ErrDefines", Pub.Encode(define.Id.ToString()), "");
+                if (text.Trim() != "")
                 {
-                    old.Caption = oldtxt;
+                    define.Caption = text;
                 }
             }
         }
