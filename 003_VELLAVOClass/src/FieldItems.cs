@@ -168,7 +168,7 @@ namespace VELLAVO.Class
                             string fieldcaption = "";
                             for (int i = 0; i < dt.Columns.Count; i++)
                             {
-                                fieldcaption += dt.Columns[i].Caption.ToString() + (char)splitterchar;
+                                fieldcaption += dt.Columns[i].Caption + (char)splitterchar;
                             }
                             string[] fieldcaptions = fieldcaption.Split((char)splitterchar);
 
@@ -482,19 +482,19 @@ namespace VELLAVO.Class
                         {
                             if (bOldData)
                             {
-                                decimal price = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
+                                decimal price = Convert.ToDecimal(item.FieldValue) / 100;
                                 insertSQL = insertSQL + price.ToString().Replace(",", ".") + ",";
                             }
                             else
                             {
-                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                             }
                         }
                         else if (item.FieldName.Trim().ToUpper() == "WEIGHTUNIT")
                         {
                             //后面有个字符，如0C,0F什么的从中取出重量单位
                             int tmpindex=0;
-                               switch (item.FieldValue.ToString())
+                               switch (item.FieldValue)
                                {
                                    case "0":
                                    case "1":
@@ -535,19 +535,19 @@ namespace VELLAVO.Class
                             
                             for (tmpindex = 0; tmpindex <unitweight.Count; tmpindex++)
                             {
-                                if (unitweight[tmpindex].Caption.ToUpper() == item.FieldValue.ToString().ToUpper())
+                                if (unitweight[tmpindex].Caption.ToUpper() == item.FieldValue.ToUpper())
                                 {
                                     insertSQL = insertSQL + unitweight[tmpindex].Id.ToString().Replace(",", ".") + ",";
                                     break;
                                 }
                             }
                             
-                            if (tmpindex >= unitweight.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                            if (tmpindex >= unitweight.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                         }
 
                         else
                         {
-                            insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                            insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                         }
                        
                         break;
@@ -741,12 +741,12 @@ namespace VELLAVO.Class
                             {
                                 if (bOldData)
                                 {
-                                    decimal price = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
+                                    decimal price = Convert.ToDecimal(item.FieldValue) / 100;
                                     insertSQL = insertSQL + price.ToString().Replace(",", ".") + ",";
                                 }
                                 else
                                 {
-                                    insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                    insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                                 }
                             }
                             else if (item.FieldName.Trim().ToUpper() == "WEIGHTUNIT")
@@ -763,11 +763,11 @@ namespace VELLAVO.Class
                                         break;
                                     }
                                 }
-                                if (tmpindex >= unitweight1.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                if (tmpindex >= unitweight1.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                             }
                             else
                             {
-                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                             }
                             break;
                         case "System.String":
