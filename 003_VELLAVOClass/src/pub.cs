@@ -184,7 +184,7 @@ namespace VELLAVO.Class
                     while ((sLineData = reader.ReadLine()) != null)
                     {
                         string[] sArray = sLineData.Split(',');
-                        if (g.Columns.Contains(sArray[0].ToString())) g.Columns[sArray[0].ToString()].Width = Convert.ToInt32(sArray[1].ToString());
+                        if (g.Columns.Contains(sArray[0])) g.Columns[sArray[0]].Width = Convert.ToInt32(sArray[1]);
                     }
                 }
             }
@@ -317,11 +317,11 @@ namespace VELLAVO.Class
 
         public static string converttostringrn(string txt)
         {
-            string[] values = txt.ToString().Split(',');
+            string[] values = txt.Split(',');
             string newStr = "";
             for (int i = 0; i < values.Count(); i++)
             {
-                newStr += values[i].ToString().Trim();
+                newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr = newStr + (char)13 + (char)10;
@@ -333,14 +333,14 @@ namespace VELLAVO.Class
 
         public static string converttostringrntt(string txt)
         {
-            string[] values = txt.ToString().Split('#');
+            string[] values = txt.Split('#');
             string newStr = "";
             for (int i = 0; i < values.Count(); i++)
             {
                 if (i > 0)
-                    newStr += values[i].Substring(2, values[i].Length - 2).ToString().Trim();
+                    newStr += values[i].Substring(2, values[i].Length - 2).Trim();
                 else
-                    newStr += values[i].ToString().Trim();
+                    newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr = newStr + (char)13 + (char)10;
@@ -351,12 +351,12 @@ namespace VELLAVO.Class
         }
         public static string converttostringdot(string txt)
         {
-            string[] values = txt.ToString().Split('\n');
+            string[] values = txt.Split('\n');
             string newStr = "";
             for (int i = 0; i < values.Count(); i++)
             {
 
-                newStr += values[i].ToString().Trim();
+                newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr += ",";
@@ -368,13 +368,13 @@ namespace VELLAVO.Class
 
         public static string converttostringenter(string txt)
         {
-            string[] values = txt.ToString().Split('\n');
+            string[] values = txt.Split('\n');
             string newStr = "";
 
             for (int i = 0; i < values.Count(); i++)
             {
 
-                newStr += values[i].ToString().Trim();
+                newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr += "#13";
