@@ -170,7 +170,6 @@ namespace VELLAVO.Class
                             {
                                 fieldcaption += dt.Columns[i].Caption + (char)splitterchar;
                             }
-                            string[] fieldcaptions = fieldcaption.Split((char)splitterchar);
 
                             for (int rows = 0; rows < dt.Rows.Count; rows++)
                             {
