@@ -168,9 +168,8 @@ namespace VELLAVO.Class
                             string fieldcaption = "";
                             for (int i = 0; i < dt.Columns.Count; i++)
                             {
-                                fieldcaption += dt.Columns[i].Caption.ToString() + (char)splitterchar;
+                                fieldcaption += dt.Columns[i].Caption + (char)splitterchar;
                             }
-                            string[] fieldcaptions = fieldcaption.Split((char)splitterchar);
 
                             for (int rows = 0; rows < dt.Rows.Count; rows++)
                             {
@@ -208,15 +207,15 @@ namespace VELLAVO.Class
                     }
                 case DataTypeOption.dtoText:
                     {
-                        StreamReader srold = new StreamReader(filename, Encoding.Default);
+                        StreamReader reader = new StreamReader(filename, Encoding.Default);
                         try{
-                        int bi = 0;
+                        int lineindex = 0;
 
                         //读入所有记录
 
                         bCanel = false;
-                        string stmp = srold.ReadToEnd();
-                        string[] vals = stmp.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
+                        string text = reader.ReadToEnd();
+                        string[] vals = text.Split(new string[] { "\r\n", "\r", "\n" }, StringSplitOptions.None);
 
                         db1.DataLayer1.BeginTransaction();
                         db1.PostRow("delete from PLU");
@@ -230,7 +229,7 @@ namespace VELLAVO.Class
 
                             for (int rows = this.headerlines; rows < vals.Length; rows++)
                             {
-                                bi = rows;
+                                lineindex = rows;
                                 string val = vals[rows];
                                 if (val.IndexOf('\n') >= 0) val = val.Substring(val.IndexOf('\n') + 1);
                                 if (val == "") continue;
@@ -250,7 +249,7 @@ namespace VELLAVO.Class
                             }
                         }catch(Exception e)
                         {
-                            MessageBox.Show("[" + bi.ToString() +"]"+e.Message );
+                            MessageBox.Show("[" + lineindex.ToString() +"]"+e.Message );
                             db1.DataLayer1.RollbackTransaction();
                         }
                         finally
@@ -262,7 +261,7 @@ namespace VELLAVO.Class
                         }
                         }finally
 	                    {
-                            if(srold!=null) srold.Dispose();
+                            if(reader!=null) reader.Dispose();
 	                    }
                         break;
                           
@@ -299,12 +298,12 @@ namespace VELLAVO.Class
             for (ri = 0; ri < dt.Rows.Count; ri++)
             {
                 System.Data.DataRow dr = dt.Rows[ri];
-                AddFieldItem(Convert.ToInt32(dr["fieldindex"].ToString().ToString()),
+                AddFieldItem(Convert.ToInt32(dr["fieldindex"].ToString()),
                 dr["fieldname"].ToString(),
                 Convert.ToInt32(dr["exteriorfieldindex"].ToString()),
                 "",
                 (ExpressionsOption)Convert.ToInt32(dr["expressions"].ToString()),
-                dr["fieldvalue"].ToString().ToString(),
+                dr["fieldvalue"].ToString(),
                 dr["fieldtype"].ToString());
             }
         }
@@ -339,7 +338,7 @@ namespace VELLAVO.Class
 
             byte[] valbyte = Encoding.Default.GetBytes(valStr);
 
-            for (int fieldIndex = 0; fieldIndex < (int)iLen.Length; fieldIndex++)
+            for (int fieldIndex = 0; fieldIndex < iLen.Length; fieldIndex++)
             {
                 int fLen = iLen[fieldIndex];
                 byte[] fByte = new byte[fLen];
@@ -353,7 +352,7 @@ namespace VELLAVO.Class
                 valSB.Append((char)9);
             }
 
-            return valSB.ToString().Substring(0, valSB.ToString().Length - 1); ;
+            return valSB.ToString().Substring(0, valSB.ToString().Length - 1);
 
         }
 
@@ -417,10 +416,10 @@ namespace VELLAVO.Class
                 {
                     if (item.ExteriorFieldIndex <= vals.Length)
                     {
-                        string val1 = vals[item.ExteriorFieldIndex - 1];
-                        if (val1.Trim() != "" || item.FieldValue!="0")
+                        string columnvalue = vals[item.ExteriorFieldIndex - 1];
+                        if (columnvalue.Trim() != "" || item.FieldValue!="0")
                         {
-                            item.FieldValue = val1.Trim() == "" && item.FieldType.Trim() != "System.String" ? "0" : val1;
+                            item.FieldValue = columnvalue.Trim() == "" && item.FieldType.Trim() != "System.String" ? "0" : columnvalue;
                         }
                     }
                 }
@@ -482,19 +481,19 @@ namespace VELLAVO.Class
                         {
                             if (bOldData)
                             {
-                                decimal a1 = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
-                                insertSQL = insertSQL + a1.ToString().Replace(",", ".") + ",";
+                                decimal price = Convert.ToDecimal(item.FieldValue) / 100;
+                                insertSQL = insertSQL + price.ToString().Replace(",", ".") + ",";
                             }
                             else
                             {
-                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                             }
                         }
                         else if (item.FieldName.Trim().ToUpper() == "WEIGHTUNIT")
                         {
                             //后面有个字符，如0C,0F什么的从中取出重量单位
                             int tmpindex=0;
-                               switch (item.FieldValue.ToString())
+                               switch (item.FieldValue)
                                {
                                    case "0":
                                    case "1":
@@ -535,19 +534,19 @@ namespace VELLAVO.Class
                             
                             for (tmpindex = 0; tmpindex <unitweight.Count; tmpindex++)
                             {
-                                if (unitweight[tmpindex].Caption.ToUpper() == item.FieldValue.ToString().ToUpper())
+                                if (unitweight[tmpindex].Caption.ToUpper() == item.FieldValue.ToUpper())
                                 {
                                     insertSQL = insertSQL + unitweight[tmpindex].Id.ToString().Replace(",", ".") + ",";
                                     break;
                                 }
                             }
                             
-                            if (tmpindex >= unitweight.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                            if (tmpindex >= unitweight.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                         }
 
                         else
                         {
-                            insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                            insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                         }
                        
                         break;
@@ -741,12 +740,12 @@ namespace VELLAVO.Class
                             {
                                 if (bOldData)
                                 {
-                                    decimal a1 = Convert.ToDecimal(item.FieldValue.ToString()) / (decimal)100;
-                                    insertSQL = insertSQL + a1.ToString().Replace(",", ".") + ",";
+                                    decimal price = Convert.ToDecimal(item.FieldValue) / 100;
+                                    insertSQL = insertSQL + price.ToString().Replace(",", ".") + ",";
                                 }
                                 else
                                 {
-                                    insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                    insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                                 }
                             }
                             else if (item.FieldName.Trim().ToUpper() == "WEIGHTUNIT")
@@ -763,11 +762,11 @@ namespace VELLAVO.Class
                                         break;
                                     }
                                 }
-                                if (tmpindex >= unitweight1.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                if (tmpindex >= unitweight1.Count) insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                             }
                             else
                             {
-                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue.ToString()) + ",";
+                                insertSQL = insertSQL + FormatSqlNumber(item.FieldValue) + ",";
                             }
                             break;
                         case "System.String":
@@ -821,13 +820,13 @@ namespace VELLAVO.Class
                 App.Quit();
                 App = null;
                 OleDbConnection _conn;
-                string cc;
+                string connectionString;
                 if (System.IO.Path.GetExtension(filePath).ToUpper() == ".XLSX")
-                    cc = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
+                    connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
                 else
-                     cc = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
+                     connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filePath + ";Extended Properties='Excel 8.0;HDR=False;IMEX=1'";
                 
-                _conn = new OleDbConnection(cc);
+                _conn = new OleDbConnection(connectionString);
                 try
                 {
 
@@ -835,8 +834,8 @@ namespace VELLAVO.Class
                 }
                 catch
                 {
-                    cc ="Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
-                    _conn = new OleDbConnection(cc);
+                    connectionString ="Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + filePath + ";Extended Properties=\"Excel 12.0;HDR=YES\"";
+                    _conn = new OleDbConnection(connectionString);
                     try
                     {
                     _conn.Open();

@@ -45,8 +45,7 @@ namespace VELLAVO.Class
                 sVal = str.Substring(i * 2, 2);
                 val[i] = Convert.ToByte(sVal, 16);
             }
-            string s = System.Text.Encoding.Default.GetString(val);
-            return s;
+            return System.Text.Encoding.Default.GetString(val);
         }
         /// <summary>
         /// 转16进制
@@ -185,7 +184,7 @@ namespace VELLAVO.Class
                     while ((sLineData = reader.ReadLine()) != null)
                     {
                         string[] sArray = sLineData.Split(',');
-                        if (g.Columns.Contains(sArray[0].ToString())) g.Columns[sArray[0].ToString()].Width = Convert.ToInt32(sArray[1].ToString());
+                        if (g.Columns.Contains(sArray[0])) g.Columns[sArray[0]].Width = Convert.ToInt32(sArray[1]);
                     }
                 }
             }
@@ -208,8 +207,7 @@ namespace VELLAVO.Class
             get { 
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                string projectid = oInifile.IniReadValue("default", "Project", "");
-                return projectid;
+                return oInifile.IniReadValue("default", "Project", "");
             }
         }
         /// <summary>
@@ -222,9 +220,8 @@ namespace VELLAVO.Class
                 //当前路径
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                int includestation =Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", "0"));
+                return Convert.ToInt32(oInifile.IniReadValue("default", "IncludeStation", "0"));
 
-                return includestation;
             }
 
         }
@@ -236,8 +233,7 @@ namespace VELLAVO.Class
             get {
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
                 inifiles oInifile = new inifiles(filepath);
-                int languageid = Convert.ToInt32(oInifile.IniReadValue("default", "Languageid", "0"));
-                return languageid; 
+                return Convert.ToInt32(oInifile.IniReadValue("default", "Languageid", "0"));
             }
             set {
                 string filepath = System.Windows.Forms.Application.StartupPath + "\\system.ini";
@@ -321,11 +317,11 @@ namespace VELLAVO.Class
 
         public static string converttostringrn(string txt)
         {
-            string[] values = txt.ToString().Split(',');
+            string[] values = txt.Split(',');
             string newStr = "";
             for (int i = 0; i < values.Count(); i++)
             {
-                newStr += values[i].ToString().Trim();
+                newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr = newStr + (char)13 + (char)10;
@@ -337,14 +333,14 @@ namespace VELLAVO.Class
 
         public static string converttostringrntt(string txt)
         {
-            string[] values = txt.ToString().Split('#');
+            string[] values = txt.Split('#');
             string newStr = "";
             for (int i = 0; i < values.Count(); i++)
             {
                 if (i > 0)
-                    newStr += values[i].Substring(2, values[i].Length - 2).ToString().Trim();
+                    newStr += values[i].Substring(2, values[i].Length - 2).Trim();
                 else
-                    newStr += values[i].ToString().Trim();
+                    newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr = newStr + (char)13 + (char)10;
@@ -355,12 +351,12 @@ namespace VELLAVO.Class
         }
         public static string converttostringdot(string txt)
         {
-            string[] values = txt.ToString().Split('\n');
+            string[] values = txt.Split('\n');
             string newStr = "";
             for (int i = 0; i < values.Count(); i++)
             {
 
-                newStr += values[i].ToString().Trim();
+                newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr += ",";
@@ -372,13 +368,13 @@ namespace VELLAVO.Class
 
         public static string converttostringenter(string txt)
         {
-            string[] values = txt.ToString().Split('\n');
+            string[] values = txt.Split('\n');
             string newStr = "";
 
             for (int i = 0; i < values.Count(); i++)
             {
 
-                newStr += values[i].ToString().Trim();
+                newStr += values[i].Trim();
                 if (i < values.Count() - 1)
                 {
                     newStr += "#13";
@@ -535,39 +531,39 @@ namespace VELLAVO.Class
         }
         private static void IsEanbled(Control oCtr, ControlOption mode)
         {
-            bool a = true;
+            bool enable = true;
             if (oCtr is TextBox || oCtr is CheckBox || oCtr is ComboBox || oCtr is DateTimePicker || oCtr is Button || oCtr is GroupBox || oCtr is RadioButton)
             {
                 switch (mode)
                 {
                     case ControlOption.coBrowse:
-                        oCtr.Enabled = !a;
+                        oCtr.Enabled = !enable;
                         break;
                     case ControlOption.coAppend:
-                        oCtr.Enabled = a;
+                        oCtr.Enabled = enable;
                         break;
                     case ControlOption.coEdit:
                         if (oCtr.Tag != null)
                         {
                             if (oCtr.Tag.ToString() == "1")
                             {
-                                oCtr.Enabled = !a;
+                                oCtr.Enabled = !enable;
                             }
                             else
                             {
-                                oCtr.Enabled = a;
+                                oCtr.Enabled = enable;
                             }
                         }
                         else
                         {
-                            oCtr.Enabled = a;
+                            oCtr.Enabled = enable;
                         }
                         break;
                     case ControlOption.coSave:
-                        oCtr.Enabled = !a;
+                        oCtr.Enabled = !enable;
                         break;
                     case ControlOption.coCancel:
-                        oCtr.Enabled = !a;
+                        oCtr.Enabled = !enable;
                         break;
                 }
                 if (oCtr.Tag != null)
@@ -578,7 +574,7 @@ namespace VELLAVO.Class
                             oCtr.Enabled = true;// 总是执行
                             break;
                         case "2":      // 只能浏览
-                            oCtr.Enabled = !a;
+                            oCtr.Enabled = !enable;
                             break;
                     }
 
@@ -634,8 +630,8 @@ namespace VELLAVO.Class
                 col = 0;
                 for (int i = 0; i < SrcWidth; i++)
                 {
-                    bool tmp = (((ptrSrcImg[0]) + (ptrSrcImg[1] << 1) + ptrSrcImg[2]) >= 512 ? true : false);
-                    if ((tmp))
+                    bool bright = ((ptrSrcImg[0]) + (ptrSrcImg[1] << 1) + ptrSrcImg[2]) >= 512;
+                    if (bright)
                     {
                         col += 1 << widthbit;
                     }
