@@ -41,7 +41,7 @@ namespace VELLAVO.Class
             ElementItem item;
            
             // The settings path is relative to the executable folder, not the working directory.
-            inifiles ff = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            inifiles barcodeini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
              //Barcode
             items = Add(ElementLabelType.eltBarcode, "Code", 4, 0); 
             // This entry is added whatever the settings say. It has row and index 0, an empty
@@ -49,13 +49,13 @@ namespace VELLAVO.Class
             item = items.Add(1000, 0, 0, "", "", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, false);
             // Only the value 1 enables a field; any other integer leaves it out. The value must
             // parse as an integer, or Convert.ToInt32 throws and the constructor fails.
-            int i=Convert.ToInt32(ff.IniReadValue("Barcode","Barcode0",""));
+            int i=Convert.ToInt32(barcodeini.IniReadValue("Barcode","Barcode0",""));
             if (i == 1)
             {
                 item = items.Add(1001, 1, 1, "Barcode(1)", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
 
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode1", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode1", ""));
             if (i == 1)
             {
                     item = items.Add(1002, 1, 2, "Barcode(2)", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
@@ -64,49 +64,49 @@ namespace VELLAVO.Class
             if (Pub.CurrentlyLanguageId == 0)
             {
                
-                    i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode2", ""));
+                    i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode2", ""));
                     if (i == 1)
                     {
                         item = items.Add(1003, 1, 3, "PCode", "AS11332652", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
                     }
                 
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode3", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode3", ""));
             if (i == 1)
             {
                 item = items.Add(1004, 1, 4, "LFCode", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode4", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode4", ""));
             if (i == 1)
             {
                 item = items.Add(1005, 1, 5, "Code", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 48, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode5", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode5", ""));
             if (i == 1)
             {
                 item = items.Add(1010, 1, 10, "SaleMessage", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode6", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode6", ""));
             if (i == 1)
             {
                 item = items.Add(1009, 1, 9, "Ingredients", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode7", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode7", ""));
             if (i == 1)
             {
                 item = items.Add(1013, 1, 13, "NOTE3", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode8", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode8", ""));
             if (i == 1)
             {
                 item = items.Add(1014, 1, 14, "NOTE4", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode9", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode9", ""));
             if (i == 1)
             {
                 item = items.Add(1015, 1, 15, "Message1", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode10", ""));
+            i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode10", ""));
             if (i == 1)
             {
                 item = items.Add(1016, 1, 16, "Message2", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
@@ -115,7 +115,7 @@ namespace VELLAVO.Class
             // Language id 4 never gets the Advertisement barcode, even when Barcode11=1.
             if (Pub.CurrentlyLanguageId != 4)
             {
-                i = Convert.ToInt32(ff.IniReadValue("Barcode", "Barcode11", ""));
+                i = Convert.ToInt32(barcodeini.IniReadValue("Barcode", "Barcode11", ""));
                 if (i == 1)
                 {
                     item = items.Add(1017, 1, 17, "Advertisement", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 233, 50, LabelDataOption.ldoNULL, true);
@@ -128,28 +128,28 @@ namespace VELLAVO.Class
            
              // The weight section reads the same label.ini again through a new reader; the file
              // name and key scheme match the barcode section.
-             inifiles zz = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-             i = Convert.ToInt32(zz.IniReadValue("Weight", "Weight0", ""));
+             inifiles weightini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+             i = Convert.ToInt32(weightini.IniReadValue("Weight", "Weight0", ""));
              if (i == 1)
              {
                  item = items.Add(2001, 2, 1, "Weight", "999999.999kg", 0, ppbar1.IndexOf(ElementLabelType.eltWeight), true, 50, 30, LabelDataOption.ldoNULL, true);
              }
-             i = Convert.ToInt32(zz.IniReadValue("Weight", "Weight1", ""));
+             i = Convert.ToInt32(weightini.IniReadValue("Weight", "Weight1", ""));
              if (i == 1)
              {
                  item = items.Add(2002, 2, 2, "Tare", "999999999.999kg", 0, ppbar1.IndexOf(ElementLabelType.eltWeight), true, 50, 30, LabelDataOption.ldoNULL, true);
              }
-             i = Convert.ToInt32(zz.IniReadValue("Weight", "Weight2", ""));
+             i = Convert.ToInt32(weightini.IniReadValue("Weight", "Weight2", ""));
              if (i == 1)
              {
                  item = items.Add(2003, 2, 3, "Ice content", "999999999.999kg", 0, ppbar1.IndexOf(ElementLabelType.eltWeight), true, 50, 30, LabelDataOption.ldoNULL, true);
              }
-             i = Convert.ToInt32(zz.IniReadValue("Weight", "Weight3", ""));
+             i = Convert.ToInt32(weightini.IniReadValue("Weight", "Weight3", ""));
              if (i == 1)
              {
                  item = items.Add(2004, 2, 4, "Ice content Net weight", "999999999.999kg", 0, ppbar1.IndexOf(ElementLabelType.eltWeight), true, 50, 30, LabelDataOption.ldoNULL, true);
              }
-             i = Convert.ToInt32(zz.IniReadValue("Weight", "Weight4", ""));
+             i = Convert.ToInt32(weightini.IniReadValue("Weight", "Weight4", ""));
              if (i == 1)
              {
                  item = items.Add(2005, 2, 5, "Gross Weight", "999999999.999kg", 0, ppbar1.IndexOf(ElementLabelType.eltWeight), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -164,23 +164,23 @@ namespace VELLAVO.Class
 
             items = Add(ElementLabelType.eltPrice, "Price", 4, 0);
        
-            inifiles f = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(f.IniReadValue("Price", "Price0", ""));
+            inifiles priceini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(priceini.IniReadValue("Price", "Price0", ""));
             if (i == 1)
             {
                 item = items.Add(3001, 3, 1, "Price", "999999.99/kg", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(f.IniReadValue("Price", "Price1", ""));
+            i = Convert.ToInt32(priceini.IniReadValue("Price", "Price1", ""));
             if (i == 1)
             {
                 item = items.Add(3002, 3, 2, "Total price", "999999.99", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(f.IniReadValue("Price", "Price2", ""));
+            i = Convert.ToInt32(priceini.IniReadValue("Price", "Price2", ""));
             if (i == 1)
             {
                 item = items.Add(3003, 3, 3, "Non-discout price", "999999999.99/kg", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(f.IniReadValue("Price", "Price3", ""));
+            i = Convert.ToInt32(priceini.IniReadValue("Price", "Price3", ""));
             if (i == 1)
             {
                 item = items.Add(3004, 3, 4, "Total non-discout price", "999999999.99", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -199,12 +199,12 @@ namespace VELLAVO.Class
             // setting.
             if (Pub.CurrentlyLanguageId == 0 || Pub.CurrentlyLanguageId == 1)
             {
-                i = Convert.ToInt32(f.IniReadValue("Price", "Price4", ""));
+                i = Convert.ToInt32(priceini.IniReadValue("Price", "Price4", ""));
                 if (i == 1)
                 {
                     item = items.Add(3009, 3, 9, "Member price", "999999.99/kg", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
                 }
-                i = Convert.ToInt32(f.IniReadValue("Price", "Price5", ""));
+                i = Convert.ToInt32(priceini.IniReadValue("Price", "Price5", ""));
                 if (i == 1)
                 {
                     item = items.Add(3010, 3, 10, "Member total", "999999.99", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -218,8 +218,8 @@ namespace VELLAVO.Class
             //Date
 
             items = Add(ElementLabelType.eltDate, "Date", 5, 0);
-            inifiles aa = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(aa.IniReadValue("Date", "Date0", ""));
+            inifiles dateini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(dateini.IniReadValue("Date", "Date0", ""));
             if (i == 1)
             {
                 item = items.Add(4001, 4, 1, "Produce date", "YYYY-MM-DD", 0, ppbar1.IndexOf(ElementLabelType.eltDate), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -227,27 +227,27 @@ namespace VELLAVO.Class
             // Date5 is read before Date2, so item order in this group is 4001, 4006, 4003, 4004,
             // 4005, 4002 and does not follow the Ids. Code that walks the group by position sees
             // this order.
-            i = Convert.ToInt32(aa.IniReadValue("Date", "Date5", ""));
+            i = Convert.ToInt32(dateini.IniReadValue("Date", "Date5", ""));
             if (i == 1)
             {
                 item = items.Add(4006, 4, 6, "Current date", "YYYY-MM-DD", 0, ppbar1.IndexOf(ElementLabelType.eltDate), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(aa.IniReadValue("Date", "Date2", ""));
+            i = Convert.ToInt32(dateini.IniReadValue("Date", "Date2", ""));
             if (i == 1)
             {
                 item = items.Add(4003, 4, 3, "Package date", "YYYY-MM-DD", 0, ppbar1.IndexOf(ElementLabelType.eltDate), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(aa.IniReadValue("Date", "Date3", ""));
+            i = Convert.ToInt32(dateini.IniReadValue("Date", "Date3", ""));
             if (i == 1)
             {
                 item = items.Add(4004, 4, 4, "Antistaling agent date", "YYYY-MM-DD", 0, ppbar1.IndexOf(ElementLabelType.eltDate), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(aa.IniReadValue("Date", "Date4", ""));
+            i = Convert.ToInt32(dateini.IniReadValue("Date", "Date4", ""));
             if (i == 1)
             {
                 item = items.Add(4005, 4, 5, "Term of validity)", "YYYY-MM-DD", 0, ppbar1.IndexOf(ElementLabelType.eltDate), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(aa.IniReadValue("Date", "Date1", ""));
+            i = Convert.ToInt32(dateini.IniReadValue("Date", "Date1", ""));
             if (i == 1)
             {
                 item = items.Add(4002, 4, 2, "Sale date", "YYYY-MM-DD", 0, ppbar1.IndexOf(ElementLabelType.eltDate), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -260,35 +260,35 @@ namespace VELLAVO.Class
             //Time
 
             items = Add(ElementLabelType.eltTime, "Time", 5, 0);
-            inifiles cc = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(cc.IniReadValue("Time", "Time0", ""));
+            inifiles timeini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(timeini.IniReadValue("Time", "Time0", ""));
             if (i == 1)
             {
                 item = items.Add(5001, 5, 1, "Produce time", "hh: mm: ss", 0, ppbar1.IndexOf(ElementLabelType.eltTime), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
             // The same out-of-order pattern as the dates applies: Time5 comes second, giving 5001,
             // 5006, 5003, 5004, 5005, 5002.
-            i = Convert.ToInt32(cc.IniReadValue("Time", "Time5", ""));
+            i = Convert.ToInt32(timeini.IniReadValue("Time", "Time5", ""));
             if (i == 1)
             {
                 item = items.Add(5006, 5, 6, "Current time", "hh: mm: ss", 0, ppbar1.IndexOf(ElementLabelType.eltTime), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(cc.IniReadValue("Time", "Time2", ""));
+            i = Convert.ToInt32(timeini.IniReadValue("Time", "Time2", ""));
             if (i == 1)
             {
                 item = items.Add(5003, 5, 3, "Package time", "hh: mm: ss", 0, ppbar1.IndexOf(ElementLabelType.eltTime), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(cc.IniReadValue("Time", "Time3", ""));
+            i = Convert.ToInt32(timeini.IniReadValue("Time", "Time3", ""));
             if (i == 1)
             {
                 item = items.Add(5004, 5, 4, "Antistaling agent time", "hh: mm: ss", 0, ppbar1.IndexOf(ElementLabelType.eltTime), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(cc.IniReadValue("Time", "Time4", ""));
+            i = Convert.ToInt32(timeini.IniReadValue("Time", "Time4", ""));
             if (i == 1)
             {
                 item = items.Add(5005, 5, 5, "Quality time", "hh: mm : ss", 0, ppbar1.IndexOf(ElementLabelType.eltTime), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(cc.IniReadValue("Time", "Time1", ""));
+            i = Convert.ToInt32(timeini.IniReadValue("Time", "Time1", ""));
             if (i == 1)
             {
                 item = items.Add(5002, 5, 2, "Sale time", "hh: mm: ss", 0, ppbar1.IndexOf(ElementLabelType.eltTime), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -299,18 +299,18 @@ namespace VELLAVO.Class
 
             //Number
             items = Add(ElementLabelType.eltNumber, "Number", 5, 0);
-            inifiles dd = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(dd.IniReadValue("Number", "Number0", ""));
+            inifiles numberini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(numberini.IniReadValue("Number", "Number0", ""));
             if (i == 1)
             {
                 item = items.Add(6001, 6, 1, "Antistaling agent day", "5/Day", 0, ppbar1.IndexOf(ElementLabelType.eltNumber), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(dd.IniReadValue("Number", "Number1", ""));
+            i = Convert.ToInt32(numberini.IniReadValue("Number", "Number1", ""));
             if (i == 1)
             {
                 item = items.Add(6002, 6, 2, "Quality day", "5/Day", 0, ppbar1.IndexOf(ElementLabelType.eltNumber), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(dd.IniReadValue("Number", "Number2", ""));
+            i = Convert.ToInt32(numberini.IniReadValue("Number", "Number2", ""));
             if (i == 1)
             {
                 item = items.Add(6003, 6, 3, "Label No.", "123456", 0, ppbar1.IndexOf(ElementLabelType.eltNumber), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -318,7 +318,7 @@ namespace VELLAVO.Class
             // The online sell status exists only for language 0.
             if (Pub.CurrentlyLanguageId == 0)
             {
-                i = Convert.ToInt32(dd.IniReadValue("Number", "Number3", ""));
+                i = Convert.ToInt32(numberini.IniReadValue("Number", "Number3", ""));
                 if (i == 1)
                 {
                                     item = items.Add(6004, 6, 4, "Online sell status", "1", 0, ppbar1.IndexOf(ElementLabelType.eltNumber), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -327,12 +327,12 @@ namespace VELLAVO.Class
             // Department and group number are hidden only for language 4.
             if (Pub.CurrentlyLanguageId != 4)
             {
-                i = Convert.ToInt32(dd.IniReadValue("Number", "Number4", ""));
+                i = Convert.ToInt32(numberini.IniReadValue("Number", "Number4", ""));
                 if (i == 1)
                 {
                     item = items.Add(6005, 6, 5, "Department", "12", 0, ppbar1.IndexOf(ElementLabelType.eltNumber), true, 50, 30, LabelDataOption.ldoNULL, true);
                 }
-                i = Convert.ToInt32(dd.IniReadValue("Number", "Number5", ""));
+                i = Convert.ToInt32(numberini.IniReadValue("Number", "Number5", ""));
                 if (i == 1)
                 {
                     item = items.Add(6006, 6, 6, "Divide Group Number", "123", 0, ppbar1.IndexOf(ElementLabelType.eltNumber), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -342,40 +342,40 @@ namespace VELLAVO.Class
           
             //Text
             items = Add(ElementLabelType.eltText, "Text", 6, 0);
-            inifiles ee = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text0", ""));
+            inifiles textini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text0", ""));
             if (i == 1)
             {
                  item = items.Add(7001, 7, 1, "Name(1)", "PLU Name1", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text1", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text1", ""));
             if (i == 1)
             {
                  item = items.Add(7002, 7, 2, "Name(2)", "PLU Name2", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text2", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text2", ""));
             if (i == 1)
             {
                  item = items.Add(7003, 7, 3, "Name(3)", "PLU Name3", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text3", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text3", ""));
             if (i == 1)
             {
                  item = items.Add(7004, 7, 4, "Sale message", "Note1", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text4", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text4", ""));
             if (i == 1)
             {
                  item = items.Add(7005, 7, 5, "Material message", "Note2", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text5", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text5", ""));
             if (i == 1)
             {
                  // The Id and the index here follow different numbering: Id 7039 uses index 42 and
                  // Id 7043 uses index 46, so neither can be derived from the other.
                  item = items.Add(7039, 7, 42, "Nutrition information", "Note3", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text6", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text6", ""));
             if (i == 1)
             {
                  item = items.Add(7043, 7, 46, "NOTE4", "Note4", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -384,12 +384,12 @@ namespace VELLAVO.Class
             // use. Only the Id tells them apart.
             if (Pub.CurrentlyLanguageId == 0)
             {
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text7", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text7", ""));
                 if (i == 1)
                 {
                      item = items.Add(7006, 7, 4, "Sale message", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
                 }
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text8", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text8", ""));
                 if (i == 1)
                 {
                      item = items.Add(7007, 7, 5, "Material message", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -399,35 +399,35 @@ namespace VELLAVO.Class
             // The Advertisement text is shown for languages 0, 1 and 2.
             if (Pub.CurrentlyLanguageId == 0 || Pub.CurrentlyLanguageId == 1 || Pub.CurrentlyLanguageId == 2)
             {
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text9", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text9", ""));
                 if (i == 1)
                 {
                     item = items.Add(7032, 7, 39, "Advertisement", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
                 }
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text10", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text10", ""));
             if (i == 1)
             {
                 item = items.Add(7022, 7, 22, "Head message", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ee.IniReadValue("Text", "Text11", ""));
+            i = Convert.ToInt32(textini.IniReadValue("Text", "Text11", ""));
             if (i == 1)
             {
                 item = items.Add(7023, 7, 23, "Tail message", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
             if (Pub.CurrentlyLanguageId == 0)
             {
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text12", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text12", ""));
                 if (i == 1)
                 {
                     item = items.Add(7024, 7, 24, "Country of origin", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
                 }
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text13", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text13", ""));
                 if (i == 1)
                 {
                     item = items.Add(7041, 7, 44, "Message 1", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
                 }
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text14", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text14", ""));
                 if (i == 1)
                 {
                     item = items.Add(7042, 7, 45, "Message 2", "Text", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -438,7 +438,7 @@ namespace VELLAVO.Class
             // The Clerk field exists only for language 1 and has Id 7046 with index 40.
             if (Pub.CurrentlyLanguageId == 1)
             {
-                i = Convert.ToInt32(ee.IniReadValue("Text", "Text15", ""));
+                i = Convert.ToInt32(textini.IniReadValue("Text", "Text15", ""));
                 if (i == 1)
                 {
                     item = items.Add(7046, 7, 40, "Clerk", "admin", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -470,8 +470,8 @@ namespace VELLAVO.Class
             if (Pub.CurrentlyLanguageId == 1 || Pub.CurrentlyLanguageId == 2)
             {
                 items = Add(ElementLabelType.eltNutrition, "Nutrition", 7, 0);
-                inifiles gg = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-                i = Convert.ToInt32(gg.IniReadValue("Nutrition", "Nutrition0", ""));
+                inifiles nutritionini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+                i = Convert.ToInt32(nutritionini.IniReadValue("Nutrition", "Nutrition0", ""));
                 if (i == 1)
                 {
                     item = items.Add(9001, 10, 1, "Nutritional", "ABC", 0, ppbar1.IndexOf(ElementLabelType.eltNutrition), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -481,30 +481,30 @@ namespace VELLAVO.Class
             // TextCode items print codes as text under type 9. PCode is again limited to language
             // 0.
             items = Add(ElementLabelType.eltTextCode, "TextCode", 6, 0);
-            inifiles hh = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(hh.IniReadValue("TextCode", "TextCode0", ""));
+            inifiles textcodeini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(textcodeini.IniReadValue("TextCode", "TextCode0", ""));
             if (i == 1)
             {
                 item = items.Add(9101, 9, 1, "LFCode", "10010000", 0, ppbar1.IndexOf(ElementLabelType.eltTextCode), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(hh.IniReadValue("TextCode", "TextCode1", ""));
+            i = Convert.ToInt32(textcodeini.IniReadValue("TextCode", "TextCode1", ""));
             if (i == 1)
             {
                 item = items.Add(9102, 9, 2, "Code", "10010010", 0, ppbar1.IndexOf(ElementLabelType.eltTextCode), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(hh.IniReadValue("TextCode", "TextCode2", ""));
+            i = Convert.ToInt32(textcodeini.IniReadValue("TextCode", "TextCode2", ""));
             if (i == 1)
             {
                 item = items.Add(9106, 9, 6, "BarCode1", "1001000000000", 0, ppbar1.IndexOf(ElementLabelType.eltTextCode), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(hh.IniReadValue("TextCode", "TextCode3", ""));
+            i = Convert.ToInt32(textcodeini.IniReadValue("TextCode", "TextCode3", ""));
             if (i == 1)
             {
                 item = items.Add(9107, 9, 7, "BarCode2", "1001000000000", 0, ppbar1.IndexOf(ElementLabelType.eltTextCode), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
             if (Pub.CurrentlyLanguageId == 0)
             {
-                i = Convert.ToInt32(hh.IniReadValue("TextCode", "TextCode4", ""));
+                i = Convert.ToInt32(textcodeini.IniReadValue("TextCode", "TextCode4", ""));
                 if (i == 1)
                 {
                     item = items.Add(9103, 9, 3, "PCode", "100100", 0, ppbar1.IndexOf(ElementLabelType.eltTextCode), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -513,23 +513,23 @@ namespace VELLAVO.Class
             // The section name contains a space, and the keys append the digit directly to it, for
             // example "hardware info0".
             items = Add(ElementLabelType.eltHardwareInfo, "hardware info", 6, 0);
-            inifiles ii = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(ii.IniReadValue("hardware info", "hardware info0", ""));
+            inifiles hardwareini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(hardwareini.IniReadValue("hardware info", "hardware info0", ""));
             if (i == 1)
             {
                 item = items.Add(9201, 11, 1, "以太网ip", "192.168.001.001", 0, ppbar1.IndexOf(ElementLabelType.eltHardwareInfo), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ii.IniReadValue("hardware info", "hardware info1", ""));
+            i = Convert.ToInt32(hardwareini.IniReadValue("hardware info", "hardware info1", ""));
             if (i == 1)
             {
                 item = items.Add(9203, 11, 3, "机器号", "1234567891234", 0, ppbar1.IndexOf(ElementLabelType.eltHardwareInfo), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ii.IniReadValue("hardware info", "hardware info2", ""));
+            i = Convert.ToInt32(hardwareini.IniReadValue("hardware info", "hardware info2", ""));
             if (i == 1)
             {
                 item = items.Add(9204, 11, 4, "店内机器号", "123", 0, ppbar1.IndexOf(ElementLabelType.eltHardwareInfo), true, 50, 30, LabelDataOption.ldoNULL, true);
             }
-            i = Convert.ToInt32(ii.IniReadValue("hardware info", "hardware info3", ""));
+            i = Convert.ToInt32(hardwareini.IniReadValue("hardware info", "hardware info3", ""));
             if (i == 1)
             {
                 item = items.Add(9206, 11, 6, "当前标签号", "12", 0, ppbar1.IndexOf(ElementLabelType.eltHardwareInfo), true, 50, 30, LabelDataOption.ldoNULL, true);
@@ -546,60 +546,60 @@ namespace VELLAVO.Class
             }
 
             items = Add(ElementLabelType.eltESL, "电子价签", 6, 0);
-            inifiles eee = new inifiles(Application.StartupPath + "\\ini\\label.ini");
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL0", ""));
+            inifiles eslini = new inifiles(Application.StartupPath + "\\ini\\label.ini");
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL0", ""));
             if (i == 1)
                 item = items.Add(9301, 12, 1, "单品名称", "Quanotra ESL ", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL1", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL1", ""));
             if (i == 1)
                 item = items.Add(1001, 1, 1, "商品条码", "2010011000900000", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL14", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL14", ""));
             if (i == 1)
                 item = items.Add(9302, 12, 14, "当前价", "555.55", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL2", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL2", ""));
             if (i == 1)
                 item = items.Add(9303, 12, 3, "促销价", "666.66", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL3", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL3", ""));
             if (i == 1)
                 item = items.Add(9304, 12, 4, "零售价", "999.99", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL4", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL4", ""));
             if (i == 1)
                 item = items.Add(9305, 12, 5, "会员价", "888.88", 0, ppbar1.IndexOf(ElementLabelType.eltPrice), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL5", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL5", ""));
             if (i == 1)
                 item = items.Add(9306, 12, 6, "规格", "BWR", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL6", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL6", ""));
             if (i == 1)
                 item = items.Add(9307, 12, 7, "货号", "0592  ", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL7", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL7", ""));
             if (i == 1)
                 item = items.Add(9308, 12, 8, "单位", "PCS", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL8", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL8", ""));
             if (i == 1)
                 item = items.Add(9309, 12, 9, "库位", "A0016F", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL9", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL9", ""));
             if (i == 1)
                 item = items.Add(9310, 12, 10, "产地", "XM", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL10", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL10", ""));
             if (i == 1)
                 item = items.Add(9311, 12, 11, "等级", "N/A", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL11", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL11", ""));
             if (i == 1)
                 item = items.Add(1003, 1, 3, "二维码", "www.Quanotra.com", 0, ppbar1.IndexOf(ElementLabelType.eltBarcode), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL12", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL12", ""));
             // The ESL keys do not follow the Id order: ESL14 gives 9302 with index 14, while ESL13
             // gives 9314 with index 2.
             if(i==1)
                  item = items.Add(9313, 12, 13, "活动有效期", "01/01-12/31", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL13", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL13", ""));
             if(i==1)
             item = items.Add(9314, 12, 2, "商品条码(文本)", "8605925710085", 0, ppbar1.IndexOf(ElementLabelType.eltText), true, 50, 30, LabelDataOption.ldoNULL, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL15", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL15", ""));
             // The ESL image and video regions use type 241 and the image property index, like the
             // background image, with Ids 8009 and 8010.
             if (i == 1)
                 item = items.Add(8009, 241, 6, "单品图片", "PluImage", 0, ppbar1.IndexOf(ElementLabelType.eltImage), true, 50, 30, LabelDataOption.ldoImage, true);
-            i = Convert.ToInt32(eee.IniReadValue("ESL", "ESL16", ""));
+            i = Convert.ToInt32(eslini.IniReadValue("ESL", "ESL16", ""));
             if (i == 1)
                 item = items.Add(8010, 241, 7, "视频区域", "Video", 0, ppbar1.IndexOf(ElementLabelType.eltImage), true, 50, 30, LabelDataOption.ldoImage, true);
 
