@@ -497,27 +497,20 @@ namespace VELLAVO.Class
                         string txtline = "";
                         for (int j = 0; j < dataTable.Columns.Count; j++)
                         {
-                            switch (0)
+                            if (dataTable.Columns[j].DataType == typeof(System.Boolean))
                             {
-                                case 0:
-                                    if (dataTable.Columns[j].DataType == typeof(System.Boolean))
-                                    {
-                                        if (dr[j].ToString().ToUpper() == "TRUE")
-                                        {
-                                            txtline += "1" + '\t';
-                                        }
-                                        else
-                                        {
-                                            txtline += "0" + '\t';
-                                        }
-                                    }
-                                    else
-                                    {
-                                        txtline += dr[j].ToString() + '\t';
-                                    }
-
-                                    break;
-
+                                if (dr[j].ToString().ToUpper() == "TRUE")
+                                {
+                                    txtline += "1" + '\t';
+                                }
+                                else
+                                {
+                                    txtline += "0" + '\t';
+                                }
+                            }
+                            else
+                            {
+                                txtline += dr[j].ToString() + '\t';
                             }
                         }
                         tw.WriteLine(txtline);
