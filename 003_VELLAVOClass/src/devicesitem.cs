@@ -313,14 +313,7 @@ namespace VELLAVO.Class
         /// </summary>
         public int GetDeviceType(uint Addr, uint Port, uint ProtocolType)
         {
-            try
-            {
-                return QuanotraLs2Dll.QuanotraSDK_GetDeviceType(Addr,Port,ProtocolType);
-            }
-            finally
-            {
-                ;
-            }
+            return QuanotraLs2Dll.QuanotraSDK_GetDeviceType(Addr,Port,ProtocolType);
         }
 
         /// <summary>
@@ -331,18 +324,11 @@ namespace VELLAVO.Class
         {
             try
             {
-                try
-                {
-                    QuanotraLs2Dll.QuanotraSDK_WaitForTask(QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData));
-                }
-                catch (Exception e)
-                {
-                    throw new Exception(e.Message);
-                }
+                QuanotraLs2Dll.QuanotraSDK_WaitForTask(QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData));
             }
-            finally
+            catch (Exception e)
             {
-                ;
+                throw new Exception(e.Message);
             }
         }       
 
@@ -354,21 +340,7 @@ namespace VELLAVO.Class
         /// </summary>
         public void QuanotraSDKExecTaskA(uint Addr, uint Port, uint ProtocolType, uint ProcType, uint DataType, String FileName, TASSDKOnProgressEvent OnProgress, IntPtr lpUserData)
         {
-            try
-            {
-                try
-                {
-                    QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData);
-                }
-                catch (Exception)
-                {
-                    throw;
-                }
-            }
-            finally
-            {
-               ;
-            }
+            QuanotraLs2Dll.QuanotraSDK_ExecTaskA(Addr, Port, ProtocolType, ProcType, DataType, FileName, OnProgress, lpUserData);
         }
         private uint MakeHostToDWord(string sHost)
         {
